@@ -1,0 +1,11 @@
+namespace Torritix.DordeTor.Client.DomainModel
+{
+    /// <summary>
+    /// HIGH is zero, so an unset severity reads as HIGH.
+    /// </summary>
+    public enum ECaseSeverity
+    {
+        HIGH,
+        LOW
+    }
+}

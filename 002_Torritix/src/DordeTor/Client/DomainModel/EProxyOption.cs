@@ -1,0 +1,11 @@
+namespace Torritix.DordeTor.Client.DomainModel
+{
+    /// <summary>
+    /// Proxy choice; Direct is the default value zero.
+    /// </summary>
+    public enum EProxyOption
+    {
+        Direct,
+        Manual,
+    }
+}

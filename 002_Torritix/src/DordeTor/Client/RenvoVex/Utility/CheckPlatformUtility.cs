@@ -1,0 +1,103 @@
+using Torritix.DordeTor.Client.Logger;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Management;
+
+namespace Torritix.DordeTor.Client.RenvoVex.Utility
+{
+    /// <summary>
+    /// Decides whether the machine counts as vendor hardware, using WMI data from
+    /// Win32_ComputerSystem.
+    /// </summary>
+    public static class CheckPlatformUtility
+    {
+        private static readonly ILogger Logger = LogManager.GetLogger(typeof(CheckPlatformUtility));
+
+        /// <summary>
+        /// Checks the product platform.
+        /// </summary>
+        public static bool CheckProductPlatform()
+        {
+            string Manufacturer = "Torritix Inc.";
+            bool isDDevice = false;
+            try
+            {
+                Dictionary<string, Object> names = GetSystemComponents(new List<string>() { "OEMStringArray", "Manufacturer" });
+
+                // An empty dictionary means the WMI query failed or found nothing, so the machine
+                // is treated as not vendor hardware.
+                if (names?.Count < 1)
+                {
+                    return isDDevice;
+                }
+
+
+                // The indexers throw KeyNotFoundException when a key is absent, and a null
+                // Manufacturer makes ToString throw. The catch below turns both into false.
+                string[] OEMStringArray = (string[])(names?["OEMStringArray"]);
+                Manufacturer = names?["Manufacturer"].ToString();
+
+                if (!(string.IsNullOrEmpty(Manufacturer)))
+                {
+                    // Manufacturer is checked first and returns early. OEMStringArray is only read
+                    // when the manufacturer does not match.
+                    if (Manufacturer.ToLowerInvariant().Contains("alienware")
+                    || Manufacturer.ToLowerInvariant().Contains("torritix"))
+                    {
+                        isDDevice = true;
+                        Logger.Info("Manufacturer Value : " + Manufacturer);
+                        return isDDevice;
+                    }
+                }
+                // A null element in OEMStringArray would throw inside the lambda, and the catch
+                // then reports the machine as not vendor hardware.
+                if (OEMStringArray != null && (OEMStringArray.Any(x => x.ToLowerInvariant().Contains("torritix")) || OEMStringArray.Any(x => x.ToLowerInvariant().Contains("alienware"))))
+                {
+                    isDDevice = true;
+                    Logger.Info("OEMStringArray Value : " + OEMStringArray[0].ToString());
+                }
+
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Exception Occured while checking product platform : " + ex.Message);
+            }
+            return isDDevice;
+
+        }
+
+        /// <summary>
+        /// Gets the system components.
+        /// </summary>
+        /// <param name="keys">The keys.</param>
+        private static Dictionary<string, Object> GetSystemComponents(IEnumerable<string> keys)
+        {
+            Dictionary<string, Object> components = new Dictionary<string, object>();
+            try
+            {
+                ObjectQuery objectQuery = new ObjectQuery("SELECT * FROM Win32_ComputerSystem");
+                ManagementObjectSearcher objectSearcher = new ManagementObjectSearcher(objectQuery);
+                ManagementObjectCollection collection = objectSearcher.Get();
+                if (collection != null && collection.Count > 0)
+                {
+                    foreach (ManagementObject obj in collection)
+                    {
+                        foreach (string key in keys)
+                        {
+                            // Dictionary.Add throws on a duplicate key if WMI returns more than
+                            // one instance. The catch then keeps only what the first instance
+                            // added.
+                            components.Add(key, obj[key]);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Error occured while fetching SystemComponents: " + ex.Message);
+            }
+            return components;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using System.Text.RegularExpressions;
+
+namespace Torritix.Services.DordeTor.RenvoVex.Controls
+{
+    /// <summary>
+    /// Interaction logic for ProgressWindow.xaml
+    /// </summary>
+    public partial class ProgressWindow : UserControl
+    {
+        public ProgressWindow()
+        {
+            InitializeComponent();
+            lblSize.Content = "0%";
+        }
+        /// <summary>
+        /// Marks the input handled, which blocks it, whenever the typed text contains a non-digit.
+        /// The port box therefore accepts digits only.
+        /// </summary>
+        private void NumericOnly(object sender, TextCompositionEventArgs e)
+        {
+            e.Handled = IsTextNumeric(e.Text);
+        }
+        private static bool IsTextNumeric(string str)
+        {
+            Regex reg = new Regex("[^0-9]");
+            return reg.IsMatch(str);
+        }
+    }
+}
