@@ -211,4 +211,301 @@ namespace Torritix.Services.DordeTor.DomainModel.Generated
             }
         }
     }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class TorritixSoftwareBundleProductTargetOS {
+        
+        private string downloadPathURLField;
+        
+        private string downloadFilehashField;
+        
+        /// <remarks/>
+        public string DownloadPathURL {
+            get {
+                return this.downloadPathURLField;
+            }
+            set {
+                this.downloadPathURLField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string DownloadFilehash {
+            get {
+                return this.downloadFilehashField;
+            }
+            set {
+                this.downloadFilehashField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class TorritixSoftwareBundleProduct2 {
+        
+        private TorritixSoftwareBundleProductVersion versionField;
+        
+        private string downloadPathURLField;
+        
+        private string downloadFilehashField;
+        
+        private string commandField;
+        
+        private string installParamsField;
+        
+        private string installParams2Field;
+        
+        private TorritixSoftwareBundleProductCategoryItem[][] dependsOnField;
+        
+        /// <remarks/>
+        public TorritixSoftwareBundleProductVersion Version {
+            get {
+                return this.versionField;
+            }
+            set {
+                this.versionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string DownloadPathURL {
+            get {
+                return this.downloadPathURLField;
+            }
+            set {
+                this.downloadPathURLField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string DownloadFilehash {
+            get {
+                return this.downloadFilehashField;
+            }
+            set {
+                this.downloadFilehashField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Command {
+            get {
+                return this.commandField;
+            }
+            set {
+                this.commandField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string InstallParams {
+            get {
+                return this.installParamsField;
+            }
+            set {
+                this.installParamsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string InstallParams2 {
+            get {
+                return this.installParams2Field;
+            }
+            set {
+                this.installParams2Field = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlArrayItemAttribute("Category", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Item", IsNullable=false, NestingLevel=1)]
+        public TorritixSoftwareBundleProductCategoryItem[][] DependsOn {
+            get {
+                return this.dependsOnField;
+            }
+            set {
+                this.dependsOnField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class TorritixSoftwareBundleProduct4 {
+        
+        private TorritixSoftwareBundleProductVersion versionField;
+        
+        private string downloadPathURLField;
+        
+        private string downloadFilehashField;
+        
+        private string commandField;
+        
+        private string installParamsField;
+        
+        private string installParams2Field;
+        
+        private TorritixSoftwareBundleProductCategoryItem[][] dependsOnField;
+        
+        /// <remarks/>
+        public TorritixSoftwareBundleProductVersion Version {
+            get {
+                return this.versionField;
+            }
+            set {
+                this.versionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string DownloadPathURL {
+            get {
+                return this.downloadPathURLField;
+            }
+            set {
+                this.downloadPathURLField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string DownloadFilehash {
+            get {
+                return this.downloadFilehashField;
+            }
+            set {
+                this.downloadFilehashField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Command {
+            get {
+                return this.commandField;
+            }
+            set {
+                this.commandField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string InstallParams {
+            get {
+                return this.installParamsField;
+            }
+            set {
+                this.installParamsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string InstallParams2 {
+            get {
+                return this.installParams2Field;
+            }
+            set {
+                this.installParams2Field = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlArrayItemAttribute("Category", IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Item", IsNullable=false, NestingLevel=1)]
+        public TorritixSoftwareBundleProductCategoryItem[][] DependsOn {
+            get {
+                return this.dependsOnField;
+            }
+            set {
+                this.dependsOnField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class TorritixSoftwareBundleProductCategoryItem {
+        
+        private string[] includeField;
+        
+        private string[] excludeField;
+        
+        private string classField;
+        
+        private string propertyField;
+        
+        private string whereField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Include")]
+        public string[] Include {
+            get {
+                return this.includeField;
+            }
+            set {
+                this.includeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Exclude")]
+        public string[] Exclude {
+            get {
+                return this.excludeField;
+            }
+            set {
+                this.excludeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Class {
+            get {
+                return this.classField;
+            }
+            set {
+                this.classField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Property {
+            get {
+                return this.propertyField;
+            }
+            set {
+                this.propertyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Where {
+            get {
+                return this.whereField;
+            }
+            set {
+                this.whereField = value;
+            }
+        }
+    }
 }
