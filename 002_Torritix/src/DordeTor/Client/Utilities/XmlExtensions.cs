@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Torritix.DordeTor.Client.Logger;
+using Torritix.Services.DordeTor.Logger;
 
 namespace Torritix.DordeTor.Client.Utilities
 {

@@ -1,4 +1,4 @@
-using Torritix.DordeTor.Client.Logger;
+using Torritix.Services.DordeTor.Logger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,7 +71,7 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
         /// Gets the system components.
         /// </summary>
         /// <param name="keys">The keys.</param>
-        private static Dictionary<string, Object> GetSystemComponents(IEnumerable<string> keys)
+        public static Dictionary<string, Object> GetSystemComponents(IEnumerable<string> keys)
         {
             Dictionary<string, Object> components = new Dictionary<string, object>();
             try

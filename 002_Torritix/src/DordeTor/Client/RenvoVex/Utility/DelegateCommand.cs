@@ -1,4 +1,4 @@
-using Torritix.DordeTor.Client.Logger;
+using Torritix.Services.DordeTor.Logger;
 using System;
 using System.Windows.Input;
 

@@ -73,7 +73,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper.AccessControl
         /// </summary>
         /// <param name="folderPath"></param>
         /// <param name="preserveInheritance"></param>
-        public void SetFolderAccessRulesToEveryone(string folderPath, bool preserveInheritance)
+        public void SetFolderAccessRulesToEveryone(string folderPath, bool preserveInheritance = false)
         {
             DirectoryInfo directoryInfo = new DirectoryInfo(folderPath);
             DirectorySecurity directorySecurity = directoryInfo.GetAccessControl(AccessControlSections.All);
@@ -92,7 +92,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper.AccessControl
         /// </summary>
         /// <param name="folderPath"></param>
         /// <param name="preserveInheritance"></param>
-        public void SetFolderAccessRulesToAdministratorAndSystem(string folderPath, bool preserveInheritance)
+        public void SetFolderAccessRulesToAdministratorAndSystem(string folderPath, bool preserveInheritance = false)
         {
             DirectoryInfo directoryInfo = new DirectoryInfo(folderPath);
             DirectorySecurity directorySecurity = directoryInfo.GetAccessControl(AccessControlSections.All);

@@ -20,14 +20,14 @@ namespace Torritix.DordeTor.Client.SecurityHelper.AccessControl
         /// </summary>
         /// <param name="folderPath">Path to the folder</param>
         /// <param name="preserveInheritance">Set true if existing inheritance must be preserved; otherwise, false</param>
-        void SetFolderAccessRulesToEveryone(string folderPath, bool preserveInheritance);
+        void SetFolderAccessRulesToEveryone(string folderPath, bool preserveInheritance = false);
 
         /// <summary>
         /// Set access rules for Administrator and SystemAccount with full control
         /// </summary>
         /// <param name="folderPath">Path to the folder</param>
         /// <param name="preserveInheritance">Set true if existing inheritance must be preserved; otherwise, false</param>
-        void SetFolderAccessRulesToAdministratorAndSystem(string folderPath, bool preserveInheritance);
+        void SetFolderAccessRulesToAdministratorAndSystem(string folderPath, bool preserveInheritance = false);
 
         /// <summary>
         /// Check folder permission to make sure "Everyone" does not have access rule
