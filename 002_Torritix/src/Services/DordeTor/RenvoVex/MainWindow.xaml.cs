@@ -2,7 +2,7 @@ using Torritix.Services.DordeTor.Logger;
 using Torritix.Services.DordeTor.RenvoVex.Catalog;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
 using Torritix.Services.DordeTor.RenvoVex.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -398,7 +398,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 // Only a successful framework download with no restart needed goes on to the
                 // product install; the progress screen is reset to 0% first because the framework
                 // download used the same label.
-                if (returnCode == Catalog.EErrorCode.frameworkDownloadSuccessful && !ApplicationInfo.IsRestartRequired)
+                if (returnCode == Catalog.EErrorCode.None && !ApplicationInfo.IsRestartRequired)
                 {
                     Dispatcher.Invoke(new MethodInvoker(() =>
                     {
@@ -424,7 +424,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                     Dispatcher.Invoke(new MethodInvoker(() =>
                     {
                         ApplicationInfo.ExitCode = (int)ApplicationConstant.ExitCode.restartExit;
-                        ChangingUserInterface(ApplicationConstant.ExitCode.frameworkRestart.ToString());
+                        ChangingUserInterface(nameof(ApplicationConstant.ExitCode.frameworkRestart));
                     }));
                 }
                 else if (!ApplicationInfo.InstallationCancelled)

@@ -150,7 +150,36 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             directorycreationfailed = 22,
             cabdecompressionfailed = 23,
             uibusy = 24,
-            adminaccessnotgranted = 25
+            adminaccessnotgranted = 25,
+            // Names the installer window uses, each the same code as a member above.
+            normal = success,
+            installerCancelled = cancel,
+            higherVersionNotAvailable = DordeTorAgentHigherVersionNotAvailable,
+            restartExit = frameworkRestart,
+            proxyDetails = nonetworkavailable,
+            catalogDownload = cabdownloadFailed,
+            catalogValidation = cabvalidationfailed,
+            saDownload = applicationfiledownloadfailed,
+            certificateValidation = applicationfilevalidationfailed,
+            saValidation = applicationfilehashvalidationfailed,
+            saInstallation = applicationfileinstallationfailed,
+            saUpgrade = applicationfileupgradationfailed,
+            frameworkDownloadFailed = frameworkdownloadfailed,
+            frameworkInstallationFailed = frameworkinstallationfailed,
+            directoryCreation = directorycreationfailed,
+            decompression = cabdecompressionfailed,
+            saBusy = uibusy
+        }
+
+        /// <summary>
+        /// Exit codes of the agent's installer (Windows Installer's success, fatal error and
+        /// restart-required codes).
+        /// </summary>
+        public enum InstallerExitCode
+        {
+            Success = 0,
+            Failure = 1603,
+            Restart_Required = 3010
         }
 
         /// <summary>

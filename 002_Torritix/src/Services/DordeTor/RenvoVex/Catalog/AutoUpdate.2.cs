@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml.Serialization;
 using Torritix.Services.DordeTor.Logger;
-using Microsoft.Practices.Unity;
+using Unity;
 using Torritix.Services.DordeTor.DomainModel;
 using System.Web.Script.Serialization;
 using System.Management;

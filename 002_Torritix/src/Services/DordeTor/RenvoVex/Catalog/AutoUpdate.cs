@@ -1,8 +1,7 @@
 using System;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
-using Microsoft.Practices.Unity;
+using Unity;
 using Torritix.Services.DordeTor.DomainModel.Generated;
-using Torritix.Services.DordeTor.SystemProxy;
 using System.ServiceProcess;
 
 using ILogger = Torritix.Services.DordeTor.Logger.ILogger;

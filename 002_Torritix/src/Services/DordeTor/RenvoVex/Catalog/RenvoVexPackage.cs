@@ -14,7 +14,7 @@ using Torritix.Services.DordeTor.Logger;
 using Torritix.Services.DordeTor.RenvoVex.DownloadManager;
 using Torritix.Services.DordeTor.RenvoVex.Repository;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using Microsoft.Deployment.Compression.Cab;
 using Microsoft.Deployment.Compression;
@@ -527,7 +527,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         /// <returns>returns true if upgradation of DordeTor Agent is Successful, false if unsuccessful</returns>
         public bool UpgradeDordeTorAgent(string version, string silentAutoUpdate, EProjectType projectType, out int installErrorCode)
         {
-            installErrorCode = (int)Utility.ApplicationConstant.InstallerExitCode.Failure;
+            installErrorCode = (int)ApplicationConstant.InstallerExitCode.Failure;
             try
             {
                 // A missing flag means silent install. A value other than "true" or "false" makes
@@ -540,8 +540,8 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     // then be non-null.
                     LaunchProcessForSilentUpgrade(version, this._consumerProductToBeInstalled, this._commercialProductToBeInstalled, out installErrorCode);
 
-                    if (installErrorCode == (int)Utility.ApplicationConstant.InstallerExitCode.Success ||
-                        installErrorCode == (int)Utility.ApplicationConstant.InstallerExitCode.Restart_Required)
+                    if (installErrorCode == (int)ApplicationConstant.InstallerExitCode.Success ||
+                        installErrorCode == (int)ApplicationConstant.InstallerExitCode.Restart_Required)
                     {
                         Logger.Info("Installation Succeeded with return code : " + installErrorCode);
                         if (OnDownload != null)
@@ -555,7 +555,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         Logger.Info("Installation Failed with return code : " + installErrorCode);
                         // Any exit code other than success or restart-required is reported to the
                         // caller as the generic failure code.
-                        installErrorCode = (int)Utility.ApplicationConstant.InstallerExitCode.Failure;
+                        installErrorCode = (int)ApplicationConstant.InstallerExitCode.Failure;
                         ApplicationInfo.ExitCode = (int)EExitCode.InstallingDordeTorAgentFailed;
                         return false;
                     }
@@ -1010,7 +1010,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         {
             // Failure stays the result unless the installer process runs and exits. The return
             // value is 0 on a normal run, so callers read the outcome from installerrorCode.
-            installerrorCode = (int)Utility.ApplicationConstant.InstallerExitCode.Failure;
+            installerrorCode = (int)ApplicationConstant.InstallerExitCode.Failure;
             try
             {
                 int dordeTorAgentLauncherErrorCode = 0;
@@ -1137,7 +1137,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             catch (Exception ex)
             {
                 Logger.Error("An Error occured while trigerring LaunchProcessForSilentUpgrade: " + ex);
-                return (int)Utility.ApplicationConstant.InstallerExitCode.Failure;
+                return (int)ApplicationConstant.InstallerExitCode.Failure;
             }
         }
 

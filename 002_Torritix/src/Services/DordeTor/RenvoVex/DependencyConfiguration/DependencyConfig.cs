@@ -4,7 +4,8 @@ using Torritix.Services.DordeTor.RenvoVex.DownloadManager;
 using Torritix.Services.DordeTor.RenvoVex.Repository;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
 using Torritix.Services.DordeTor.RenvoVex.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 
 namespace Torritix.Services.DordeTor.RenvoVex.DependencyConfiguration

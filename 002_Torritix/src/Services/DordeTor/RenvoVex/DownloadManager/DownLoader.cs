@@ -7,7 +7,7 @@ using System.IO;
 using System.Threading;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
 using Torritix.Services.DordeTor.RenvoVex.Catalog;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Torritix.Services.DordeTor.RenvoVex.DownloadManager
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using Torritix.Services.DordeTor.Logger;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
-using Microsoft.Practices.Unity;
+using Unity;
 using Torritix.Services.DordeTor.RenvoVex.Catalog;
 using Torritix.Services.DordeTor.RenvoVex.ApplicationSettings;
 

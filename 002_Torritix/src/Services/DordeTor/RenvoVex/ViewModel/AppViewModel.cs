@@ -3,7 +3,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.ViewModel
     using Torritix.Services.DordeTor.RenvoVex.Catalog;
     using Torritix.Services.DordeTor.RenvoVex.DependencyConfiguration;
     using Torritix.Services.DordeTor.RenvoVex.Utility;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Collections.Generic;
     using System.Configuration;
