@@ -1,0 +1,4 @@
+using Xunit;
+
+// The installer keeps its run state in statics (ApplicationInfo, DependencyConfig, the registry).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
