@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using Torritix.DordeTor.Client.AutoUpdateUtilities;
 using Torritix.DordeTor.Client.RenvoVex;
 using Torritix.DordeTor.Client.RenvoVex.Resource;
 using Torritix.DordeTor.Client.RenvoVex.Utility;
+using Torritix.DordeTor.Client.SecurityHelper;
 using Torritix.DordeTor.Client.SecurityHelper.AccessControl;
 using Torritix.DordeTor.Client.Utilities;
 using Xunit;
@@ -191,6 +193,8 @@ namespace Torritix.Tests
             rules = new RuleManager();
             manager = new FileSystemAccessControlManager(rules);
             Assert.Equal(EAccessRuleStatusCode.DirectoryNotFound, manager.CheckFolderPermission(missing, null));
+            CreateDirectoryWithAcl.CreateDirectory(Path.Combine(_folder, "sub", "protected"));
+            Assert.True(Directory.Exists(Path.Combine(_folder, "sub", "protected")));
             rules.ImproperFolder = "skip";
             Assert.Equal(EAccessRuleStatusCode.Success, manager.CheckFolderPermission(_folder, exclude));
             Assert.Equal(EAccessRuleStatusCode.ImproperAcl, manager.CheckFolderPermission(_folder, null));
@@ -198,6 +202,41 @@ namespace Torritix.Tests
             Assert.Equal(EAccessRuleStatusCode.ImproperAcl, manager.CheckFolderPermission(_folder, exclude));
             rules.Junction = true;
             Assert.Equal(EAccessRuleStatusCode.JunctionDetected, manager.CheckFolderPermission(_folder, exclude));
+        }
+
+        [Fact]
+        public void EventLogEntriesCarryTheirSourceTypeAndException()
+        {
+            // Mono keeps its event log in files when told where; Windows writes the real log.
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(_folder, "eventlog"));
+            try
+            {
+                EventLogger.EventLogEntry("Junction Detected", categories: "DordeTorTest", type: EventLogEntryType.Warning);
+                EventLogger.EventLogEntry("Copy failed", new IOException("disk full"));
+
+                using (var log = new EventLog("Application"))
+                {
+                    var entries = log.Entries.Cast<EventLogEntry>().Select(e => e.Source + "|" + e.EntryType + "|" + e.Message).ToList();
+                    Assert.Equal(new[] { "DordeTorTest|Warning|Junction Detected", "DordeTor|Error|Copy failed\ndisk full" }, entries);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+            }
+        }
+
+        [Fact]
+        public void PlatformWithoutItsComputerSystemDataIsNotTheVendors()
+        {
+            // WMI is Windows-only: without it the query finds nothing, which the check reads as
+            // other hardware.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                return;
+            Assert.Empty(CheckPlatformUtility.GetSystemComponents(new[] { "OEMStringArray", "Manufacturer" }));
+            Assert.False(CheckPlatformUtility.CheckProductPlatform());
         }
 
         [Fact]
