@@ -353,9 +353,11 @@ namespace Torritix.Tests
                 new InstallDordeTor().InstallProductCheck();
                 Assert.Equal((int)ApplicationConstant.ExitCode.commercial, ApplicationInfo.ExitCode);
 
+                // A missing framework is installed, not an error: the exit code stays.
                 Registry.LocalMachine.DeleteSubKeyTree(AgentKey);
+                ApplicationInfo.ExitCode = 0;
                 new InstallDordeTor().InstallProductCheck();
-                Assert.Equal((int)ApplicationConstant.ExitCode.framework, ApplicationInfo.ExitCode);
+                Assert.Equal(0, ApplicationInfo.ExitCode);
 
                 Registry.LocalMachine.CreateSubKey(FrameworkKey + @"\NDP\v4\Full").SetValue("Release", ApplicationConstant.DotNetFrameworkVersionValue);
                 new InstallDordeTor().InstallProductCheck();

@@ -53,9 +53,9 @@ namespace Torritix.Services.DordeTor.RenvoVex
         public static event Download OnDownload;
 
         /// <summary>
-        /// Runs the checks and, when all pass, the install. A failed check sets its exit code and
-        /// is reported; a hidden run then ends, except for the framework, which the window
-        /// installs before it checks again.
+        /// Runs the checks and, when all pass, the install. A failed check is reported; it sets
+        /// its exit code and ends a hidden run, except for the framework, which the window installs
+        /// before it checks again.
         /// </summary>
         public void InstallProductCheck()
         {
@@ -67,7 +67,10 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 return;
             }
             Logger.Info("Product check failed: " + failure);
-            ApplicationInfo.ExitCode = (int)Enum.Parse(typeof(ApplicationConstant.ExitCode), failure.ToString());
+            if (failure != ProductCheckFailure.framework)
+            {
+                ApplicationInfo.ExitCode = (int)Enum.Parse(typeof(ApplicationConstant.ExitCode), failure.ToString());
+            }
             OnProductCheck?.Invoke(failure.Value);
             if (failure != ProductCheckFailure.framework && !ApplicationInfo.IsUIVisible)
             {
