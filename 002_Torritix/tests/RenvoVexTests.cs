@@ -392,6 +392,16 @@ namespace Torritix.Tests
         }
 
         [Fact]
+        public void ESupportRunMarksTheEulaAccepted()
+        {
+            if (!EmulatedRegistry)
+                return;
+            SystemUtility.GenerateEulaKeyForESupport();
+
+            Assert.Equal(ApplicationConstant.isEulaAccepted, Registry.GetValue(ApplicationConstant.RegistrySAAKey, ApplicationConstant.IsEulaAccepted, null));
+        }
+
+        [Fact]
         public void AgentRequestsWithoutAnAgentGiveNothing()
         {
             // The agent's pipe exists only on Windows with the agent installed.
