@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Text.RegularExpressions;
+using SAInstaller = Torritix.Services.DordeTor.RenvoVex.Resources.SAInstaller;
 
 namespace Torritix.Services.DordeTor.RenvoVex.Controls
 {
@@ -15,6 +16,12 @@ namespace Torritix.Services.DordeTor.RenvoVex.Controls
         {
             InitializeComponent();
             lblSize.Content = "0%";
+            btnCancel.Content = SAInstaller.Cancel;
+            btnNext.Content = SAInstaller.InstallerNext;
+            btnOk.Content = SAInstaller.Ok;
+            btnFinish.Content = SAInstaller.Finish;
+            lblLink.Content = SAInstaller.InstallerProxyLinkMessage;
+            proxyHeader.Content = SAInstaller.InstallerProxySettings;
         }
         /// <summary>
         /// Marks the input handled, which blocks it, whenever the typed text contains a non-digit.
