@@ -8,7 +8,7 @@ namespace Torritix.DordeTor.Client.RenvoVex
     public static class InstallerConstants
     {
         /// <summary>
-        /// Log file of the installer's helpers, under the system temp folder.
+        /// Log file of the installer's helpers, under this process's temp folder.
         /// </summary>
         public static string InstallerLoggerPath { get; } = Path.Combine(Path.GetTempPath(), @"DordeTorAgent\Installer", "Installer.txt");
     }

@@ -5,7 +5,7 @@ namespace Torritix.Services.DordeTor.Logger
 {
     /// <summary>
     /// Hands out loggers that append to a plain text file. An empty file name means the default
-    /// file, DordeTor.log in the DordeTorAgent folder under the system temp folder.
+    /// file, DordeTor.log in the DordeTorAgent folder under this process's temp folder.
     /// </summary>
     public static class LogManager
     {
