@@ -13,7 +13,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         /// The installed framework's release value is compared against this minimum; keep it in
         /// step with the installer named by DotNetFrameworkFileName and DotNetFrameworkPath.
         /// </summary>
-        public const int DotNetFrameworkVersionValue = 394254;
+        public const int DotNetFrameworkVersionValue = 461308;
         public const string DotNetFrameworkPath = "https://download.microsoft.com/download/9/E/6/9E63300C-0941-4B45-A0EC-0008F96DD480/NDP471-KB4033342-x86-x64-AllOS-ENU.exe";
         /// <summary>
         /// The full-path forms start with the hive name, as the static Registry.GetValue calls
