@@ -59,11 +59,11 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
 
                 string downloadPath = null;
 
-                // Index 0 is the 32-bit target and index 1 the 64-bit one. A one-entry array on a
-                // 64-bit system makes TargetOSes[1] throw IndexOutOfRangeException.
+                // Index 0 is the 32-bit target and index 1 the 64-bit one. A one-entry array
+                // serves both, so a 64-bit system then uses index 0.
                 if (softwareBundle.Product != null && softwareBundle.Product.TargetOSes != null && softwareBundle.Product.TargetOSes.Length > 0)
                 {
-                    if (SystemUtility.Is64Bit)
+                    if (SystemUtility.Is64Bit && softwareBundle.Product.TargetOSes.Length > 1)
                     {
                         downloadPath = softwareBundle.Product.TargetOSes[1] != null
                                             ? softwareBundle.Product.TargetOSes[1].DownloadPathURL
@@ -107,7 +107,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 // methods stay on the same entry.
                 if (softwareBundle.Product != null && softwareBundle.Product.TargetOSes != null && softwareBundle.Product.TargetOSes.Length > 0)
                 {
-                    if (SystemUtility.Is64Bit)
+                    if (SystemUtility.Is64Bit && softwareBundle.Product.TargetOSes.Length > 1)
                     {
                         hash = softwareBundle.Product.TargetOSes[1] != null
                                     ? softwareBundle.Product.TargetOSes[1].DownloadFilehash
