@@ -380,13 +380,13 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 if (string.IsNullOrEmpty(catalogVersion) || catalogVersion.Equals("1.0"))
                 {
                     latestSuppoortAssistAgentDownloadLocation = this.DordeTorAgentCatalogFileReader.GetLatestdordeTorAgentDownloadLocation(this.LocalCatlogExtractPath);
+                    fileName = AutoUpdateSettings.DordeTorAgentExeFileName;
                 }
                 else if (projectType == EProjectType.Commercial && _commercialProductToBeInstalled != null)
                 {
                     var downloadURL = _commercialProductToBeInstalled.DownloadPathURL;
-                    // The local file name comes from the catalog entry's URL. In the legacy branch
-                    // it stays empty, so DownloadApplicationPath becomes the download folder
-                    // itself.
+                    // The local file name comes from the catalog entry's URL. The legacy branch
+                    // uses the fixed agent file name instead.
                     fileName = Path.GetFileName(downloadURL);
                     if (!String.IsNullOrEmpty(downloadURL))
                     {
