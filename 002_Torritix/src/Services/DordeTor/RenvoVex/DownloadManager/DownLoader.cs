@@ -85,7 +85,15 @@ namespace Torritix.Services.DordeTor.RenvoVex.DownloadManager
             // Throws WebException on connect failure or timeout. DownloadManager.DownLoad catches
             // it.
             _res = (HttpWebResponse)_req.GetResponse();
-            _fileStream = new FileStream(outputFile, FileMode.Create);
+            try
+            {
+                _fileStream = new FileStream(outputFile, FileMode.Create);
+            }
+            catch
+            {
+                _res.Close();
+                throw;
+            }
         }
 
         internal void DownloadStream(Segment segment)
@@ -107,12 +115,13 @@ namespace Torritix.Services.DordeTor.RenvoVex.DownloadManager
                     req.Proxy = ApplicationInfo.Proxy;
                 }
 
-                HttpWebResponse res = (HttpWebResponse)req.GetResponse();
-              
-                segment.SegmentStream = res.GetResponseStream();
-                WriteToFile(segment);
-                segment.State = WebExceptionStatus.Success;
-                res.Close();
+                using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
+                {
+                    segment.SegmentStream = res.GetResponseStream();
+                    WriteToFile(segment);
+                    segment.State = WebExceptionStatus.Success;
+                    res.Close();
+                }
                 ApplicationInfo.IsNoNetworkAvailable = false;
             }
             catch (WebException ex)
@@ -131,6 +140,9 @@ namespace Torritix.Services.DordeTor.RenvoVex.DownloadManager
                         ApplicationInfo.Proxy = null;
                     }
                     segment.Retry++;
+                    // Segments are written in order, so this segment starts at its StartPosition;
+                    // the retry overwrites what a broken read had already written.
+                    _fileStream.Position = segment.StartPosition;
                     DownloadStream(segment);
                 }
             }
