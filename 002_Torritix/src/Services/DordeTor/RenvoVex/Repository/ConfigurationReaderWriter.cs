@@ -56,7 +56,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                 }
                 // A named mutex is shared by every process that opens this name, so readers and
                 // writers in other processes are serialized through it.
-                using (Mutex mutex = new Mutex(true, Lock))
+                using (Mutex mutex = new Mutex(false, Lock))
                 {
                     bool isMutexAcquired = false;
                     try
@@ -65,10 +65,16 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                         for (var count = 0; count < MutexWaitTimeSpan; count++)
                         {
                             // There are three tries of 3 seconds each, so this waits about 9
-                            // seconds at most before falling back to defaults. If WaitOne throws
-                            // AbandonedMutexException, the read is skipped and defaults are
-                            // returned.
-                            isMutexAcquired = mutex.WaitOne(TimeSpan.FromSeconds(3));
+                            // seconds at most before falling back to defaults. A mutex abandoned
+                            // by an ended holder is acquired all the same, so the read goes on.
+                            try
+                            {
+                                isMutexAcquired = mutex.WaitOne(TimeSpan.FromSeconds(3));
+                            }
+                            catch (AbandonedMutexException)
+                            {
+                                isMutexAcquired = true;
+                            }
                             if (isMutexAcquired)
                             {
                                 // Returning inside the using block still runs the finally below,
@@ -120,7 +126,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                 _configurationFilePath = Path.Combine(directoryPath,
                     "DordeTorAgentConfiguration.xml");
 
-                using (Mutex mutex = new Mutex(true, Lock))
+                using (Mutex mutex = new Mutex(false, Lock))
                 {
                     bool isMutexAcquired = false;
                     try
@@ -128,7 +134,14 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                         // Try to get the mutex at most three times to let the other process do some work.
                         for (var count = 0; count < MutexWaitTimeSpan; count++)
                         {
-                            isMutexAcquired = mutex.WaitOne(TimeSpan.FromSeconds(3));
+                            try
+                            {
+                                isMutexAcquired = mutex.WaitOne(TimeSpan.FromSeconds(3));
+                            }
+                            catch (AbandonedMutexException)
+                            {
+                                isMutexAcquired = true;
+                            }
                             if (isMutexAcquired)
                             {
                                 var serializer = new XmlSerializer(typeof(DordeTorAgentConfiguration));
