@@ -135,6 +135,25 @@ namespace Torritix.Tests
             }
         }
 
+        [Fact]
+        public void LegacyCatalogWithOneTargetDownloadsAndChecksItsPackage()
+        {
+            var agent = new byte[] { 7, 7, 7 };
+            _server.Files["/x86/DordeTor.msi"] = agent;
+            // A version 1.0 catalog with one target serves 32-bit and 64-bit systems alike.
+            var catalog = Catalogs.Catalog(_server.BaseUrl, "1.0", "")
+                .Replace("<TargetOS><DownloadPathURL>x64/DordeTor.msi</DownloadPathURL><DownloadFilehash>HASH64</DownloadFilehash></TargetOS>", "")
+                .Replace("HASH32", HashOf(agent));
+            var package = DependencyConfig.UnityContainer.Resolve<IRenvoVexPackage>();
+            Assert.True(package.CreateTemporaryDownloadDirectory());
+            File.WriteAllText(Path.Combine(_settings.TemporaryDownloadPath, _settings.CatalogFileName), catalog);
+
+            Assert.True(package.CheckHigherVersionOfDordeTorAgentAvailable("3.1.0.0", EProjectType.Consumer));
+            Assert.True(package.DownloadDordeTorAgent(EProjectType.Consumer));
+            Assert.Equal(agent, File.ReadAllBytes(Path.Combine(_settings.TemporaryDownloadPath, _settings.DordeTorAgentExeFileName)));
+            Assert.True(package.ValidateDordeTorAgentFileHash(EProjectType.Consumer));
+        }
+
         private static string HashOf(byte[] content)
         {
             var file = Path.GetTempFileName();
@@ -338,6 +357,64 @@ namespace Torritix.Tests
             Assert.NotNull(store.Read(null));
         }
 
+        private const string ConfigurationLock = "Torritix_DordeTorAgent_ConfigurationLock";
+
+        [Fact]
+        public void AgentConfigurationLockIsFreeAfterReadAndWrite()
+        {
+            var store = new ConfigurationReaderWriter();
+            var directory = Path.Combine(_folder, "locked");
+            var file = Path.Combine(directory, ApplicationConstant.ConfigurationFileName);
+            Action write = () => store.Write(new DordeTorAgentConfiguration(), directory);
+            Action read = () => store.Read(directory);
+
+            Assert.True(LockIsFreeAfter(write));
+            Assert.True(LockIsFreeAfter(read));
+
+            // A holder that ended without releasing the lock leaves it abandoned: it is taken over.
+            File.Delete(file);
+            foreach (var call in new[] { write, read })
+            {
+                using (var holder = new Mutex(false, ConfigurationLock))
+                {
+                    var thread = new Thread(() => holder.WaitOne());
+                    thread.Start();
+                    thread.Join();
+                    Assert.True(LockIsFreeAfter(call));
+                }
+            }
+            Assert.True(File.Exists(file));
+        }
+
+        /// <summary>
+        /// Runs the call on a thread that stays alive while this one tries the lock.
+        /// </summary>
+        private static bool LockIsFreeAfter(Action call)
+        {
+            using (var called = new ManualResetEvent(false))
+            using (var end = new ManualResetEvent(false))
+            {
+                var thread = new Thread(() => { call(); called.Set(); end.WaitOne(); });
+                thread.Start();
+                called.WaitOne();
+                try
+                {
+                    using (var mutex = new Mutex(false, ConfigurationLock))
+                    {
+                        var free = mutex.WaitOne(0);
+                        if (free)
+                            mutex.ReleaseMutex();
+                        return free;
+                    }
+                }
+                finally
+                {
+                    end.Set();
+                    thread.Join();
+                }
+            }
+        }
+
         [Fact]
         public void ProductChecksStopAtTheFirstFailureWithItsExitCode()
         {
@@ -359,6 +436,10 @@ namespace Torritix.Tests
                 new InstallDordeTor().InstallProductCheck();
                 Assert.Equal(0, ApplicationInfo.ExitCode);
 
+                // 4.6.1's release value is below the 4.7.1 that the installer provides.
+                Registry.LocalMachine.CreateSubKey(FrameworkKey + @"\NDP\v4\Full").SetValue("Release", 394254);
+                new InstallDordeTor().InstallProductCheck();
+
                 Registry.LocalMachine.CreateSubKey(FrameworkKey + @"\NDP\v4\Full").SetValue("Release", ApplicationConstant.DotNetFrameworkVersionValue);
                 new InstallDordeTor().InstallProductCheck();
                 Assert.Equal((int)ApplicationConstant.ExitCode.platform, ApplicationInfo.ExitCode);
@@ -375,7 +456,7 @@ namespace Torritix.Tests
                 InstallDordeTor.OnProductCheck -= onCheck;
                 ApplicationInfo.IsProperPlatform = false;
             }
-            Assert.Equal("commercial,framework,platform", string.Join(",", failures.Take(3)));
+            Assert.Equal("commercial,framework,framework,platform", string.Join(",", failures.Take(4)));
         }
 
         [Fact]
