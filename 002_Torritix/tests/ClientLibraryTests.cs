@@ -85,6 +85,17 @@ namespace Torritix.Tests
 
             Assert.Equal("42", message.Code);
             Assert.Equal("{\"a\": 1}", message.Text);
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                // A decimal keeps its JSON text, whatever the culture's separator.
+                Assert.Equal("1.50", JsonSerializer.Deserialize<Message>("{\"code\": 1.50}", options).Code);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal("{\"Code\":\"42\",\"Text\":null}", JsonSerializer.Serialize(new Message { Code = "42" }, JsonSerializerOptionsUtility.JsonSerializeFalseWriteOptions()));
             Assert.Contains("\"Code\": \"7\"", JsonSerializer.Serialize(new Message { Code = "7" }, JsonSerializerOptionsUtility.JsonPropertyNull()));
             Assert.DoesNotContain("Text", JsonSerializer.Serialize(new Message { Code = "7" }, JsonSerializerOptionsUtility.JsonPropertyNull()));
@@ -106,11 +117,11 @@ namespace Torritix.Tests
         public void XmlSerializesDeserializesAndParsesSoapBody()
         {
             var xml = new Reply { Status = "OK" }.ToSerializedXml();
-            Assert.StartsWith("<?xml", xml);
+            Assert.StartsWith("<Reply", xml);
             Assert.Contains("xmlns:xsi", xml);
-            var bare = new Reply { Status = "OK" }.ToSerializedXml(true, true);
-            Assert.DoesNotContain("<?xml", bare);
-            Assert.DoesNotContain("xmlns:xsi", bare);
+            var declared = new Reply { Status = "OK" }.ToSerializedXml(true, true);
+            Assert.StartsWith("<?xml", declared);
+            Assert.DoesNotContain("xmlns:xsi", declared);
 
             Reply reply;
             Assert.True(xml.TryXmlDeserialize(out reply));
@@ -123,6 +134,10 @@ namespace Torritix.Tests
             Assert.False(soap.TryParseSoapEnvelope(out plain, false));
             Assert.True(soap.TryParseSoapEnvelope(out plain));
             Assert.Equal("Done", plain.Status);
+            var prefixed = "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><m:Reply xmlns:m=\"urn:other\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">"
+                + "<m:Status xsi:type=\"xsd:string\">Ready</m:Status></m:Reply></soap:Body></soap:Envelope>";
+            Assert.True(prefixed.TryParseSoapEnvelope(out plain));
+            Assert.Equal("Ready", plain.Status);
             Assert.False("<Envelope/>".TryParseSoapEnvelope(out plain));
         }
 
@@ -258,8 +273,9 @@ namespace Torritix.Tests
         [Fact]
         public void InstallerStringsAreReadInUsEnglish()
         {
+            // No strings are embedded for French: US English serves it.
             var culture = Thread.CurrentThread.CurrentUICulture;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-FR");
             try
             {
                 Assert.Equal("Application is busy..", Resource.ApplicationBusyMessage);

@@ -21,10 +21,10 @@ public class AutoNumberToStringConverter : JsonConverter<object>
         if (reader.TokenType == JsonTokenType.Number)
         {
             // Whole numbers go through Int64, so 42 becomes "42". Values that do not fit, such as
-            // 1.5, fall back to double and use the current culture's formatting.
+            // 1.5, keep their JSON text as written.
             if (!reader.TryGetInt64(out long l))
             {
-                return reader.GetDouble().ToString();
+                return System.Text.Encoding.UTF8.GetString(reader.ValueSpan.ToArray());
             }
             return l.ToString();
         }

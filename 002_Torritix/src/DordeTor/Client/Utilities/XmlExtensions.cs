@@ -51,7 +51,7 @@ namespace Torritix.DordeTor.Client.Utilities
                 using var stringWriter = new StringWriter();
                 // UTF8Encoding(false) means no byte-order mark. The writer targets a StringWriter,
                 // so the declaration it emits reports that writer's encoding.
-                var settings = new XmlWriterSettings() { Encoding = new UTF8Encoding(false), OmitXmlDeclaration = requiredXmlDeclaration };
+                var settings = new XmlWriterSettings() { Encoding = new UTF8Encoding(false), OmitXmlDeclaration = !requiredXmlDeclaration };
                 using (var xmlwriter = XmlWriter.Create(stringWriter, settings))
                 {
                     // The writer is disposed before the text is read, which flushes all pending
@@ -142,12 +142,14 @@ namespace Torritix.DordeTor.Client.Utilities
         /// <returns>Updated xml string</returns>
         public static string RemoveXmlNamespaces(string xml)
         {
-            // Matches xmlns and xmlns:prefix attributes in either quote style. Prefixes on element
-            // names are left untouched, and a declaration with an empty value is not matched.
+            // Matches xmlns and xmlns:prefix attributes in either quote style. A declaration with
+            // an empty value is not matched.
             const string pattern = "\\sxmlns(:\\w+)?='([^']+)'|\\sxmlns(:\\w+)?=\"([^\"]+)\"";
-            // A match running past the one-minute timeout throws RegexMatchTimeoutException to the
-            // caller.
-            return Regex.Replace(xml, pattern, string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline, TimeSpan.FromMinutes(1));
+            // The prefixes those declarations bound are dropped from element and attribute names
+            // too, so none is left undeclared. A match running past the one-minute timeout throws
+            // RegexMatchTimeoutException to the caller.
+            xml = Regex.Replace(xml, pattern, string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline, TimeSpan.FromMinutes(1));
+            return Regex.Replace(xml, "(</?)\\w+:(?=\\w)|(\\s)\\w+:(?=\\w+\\s*=\\s*[\"'])", "$1$2", RegexOptions.Multiline, TimeSpan.FromMinutes(1));
         }
     }
 }

@@ -29,6 +29,10 @@ namespace Torritix.DordeTor.Client.RenvoVex.Resource {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     string culture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Replace("-","_");
+                    // A culture whose strings are not embedded falls back to US English.
+                    if (typeof(Resource).Assembly.GetManifestResourceInfo("Torritix.DordeTor.Client.RenvoVex.Resource." + culture + ".Resource.resources") == null) {
+                        culture = "en_US";
+                    }
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Torritix.DordeTor.Client.RenvoVex.Resource." +culture + ".Resource", typeof(Resource).Assembly);
                     resourceMan = temp;
                 }
