@@ -52,19 +52,36 @@ namespace Torritix.DordeTor.Client.AutoUpdateUtilities
             }
 
             //https://msdn.microsoft.com/en-us/library/ms173178(v=vs.90).aspx
-            using (var lockMutex = new System.Threading.Mutex(true, Lock))
+            using (var lockMutex = new System.Threading.Mutex(false, Lock))
             {
                 // At most three waits of three seconds each, so about nine seconds in all.
                 for (int attempt = 0; attempt < MutexWaitTimeSpan; attempt++)
                 {
-                    if (lockMutex.WaitOne(TimeSpan.FromSeconds(MutexWaitTimeSpan)))
+                    // A lock abandoned by an ended holder is acquired all the same.
+                    bool isMutexAcquired;
+                    try
                     {
-                        using (StreamReader reader = new StreamReader(File.OpenRead(configurationFilePath)))
+                        isMutexAcquired = lockMutex.WaitOne(TimeSpan.FromSeconds(MutexWaitTimeSpan));
+                    }
+                    catch (System.Threading.AbandonedMutexException)
+                    {
+                        isMutexAcquired = true;
+                    }
+                    if (isMutexAcquired)
+                    {
+                        // The lock is released even when the file does not deserialize.
+                        try
                         {
-                            XmlSerializer xmlSerializer = new XmlSerializer(typeof(DordeTorAgentConfiguration));
-                            DordeTorAgentConfiguration configuration = (DordeTorAgentConfiguration)xmlSerializer.Deserialize(reader);
+                            using (StreamReader reader = new StreamReader(File.OpenRead(configurationFilePath)))
+                            {
+                                XmlSerializer xmlSerializer = new XmlSerializer(typeof(DordeTorAgentConfiguration));
+                                DordeTorAgentConfiguration configuration = (DordeTorAgentConfiguration)xmlSerializer.Deserialize(reader);
+                                return configuration;
+                            }
+                        }
+                        finally
+                        {
                             lockMutex.ReleaseMutex();
-                            return configuration;
                         }
                     }
                 }

@@ -23,15 +23,18 @@ namespace Torritix.DordeTor.Client.DownloadManager
             bool isValidPath = false;
             downloadPath = string.Empty;
             string sanitizedPath = string.Empty;
+            string baseDirectory = string.Empty;
             switch (baseLocation)
             {
                 case EBaseLocation.Temp:
                     // The caller's folder is nested under a fixed subfolder of temp, so only the
                     // folder name varies per download.
-                    sanitizedPath = Path.Combine(Path.GetTempPath(), "DordeTorAgent", outputDirectory);
+                    baseDirectory = Path.Combine(Path.GetTempPath(), "DordeTorAgent");
+                    sanitizedPath = Path.Combine(baseDirectory, outputDirectory);
                     break;
                 case EBaseLocation.ProgramData:
-                    sanitizedPath = Path.Combine(DownloadManagerConstant.DordeTorProgramDataDirectory, outputDirectory);
+                    baseDirectory = DownloadManagerConstant.DordeTorProgramDataDirectory;
+                    sanitizedPath = Path.Combine(baseDirectory, outputDirectory);
                     break;
             }
 
@@ -42,9 +45,10 @@ namespace Torritix.DordeTor.Client.DownloadManager
                 // GetFullPath resolves ".." segments, so the prefix check below tests where the
                 // path really ends up.
                 downloadPath = Path.GetFullPath(sanitizedPath);
-                // Either root passes for either base location, and the comparison is
-                // culture-sensitive and case-sensitive.
-                isValidPath = (downloadPath.StartsWith(Path.GetTempPath()) || downloadPath.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)));
+                // The path must be the base location's own folder or lie inside it; the trailing
+                // separators keep out a sibling folder whose name starts the same.
+                isValidPath = (downloadPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar)
+                    .StartsWith(Path.GetFullPath(baseDirectory).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
             }
 
             return isValidPath;

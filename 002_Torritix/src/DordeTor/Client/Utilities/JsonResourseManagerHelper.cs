@@ -7,15 +7,16 @@ namespace Torritix.DordeTor.Client.Utilities
     public static class JsonResourseManagerHelper
     {
         private static string currentSALanguage = "";
+        private static string currentFileName = "";
         private static string defaultSALanguage = "en-US";
         private static IDictionary<string, object> currentSALanguageData = new Dictionary<string, object>();
         public static IJsonResourceManager GetJsonResourseManager(string saLanguage, string filename)
         {
-            // The cache is keyed on language only, case-insensitively; a different filename for
-            // the same language still returns the previously loaded data. An empty or null
-            // language always reloads.
+            // The cache is keyed on the language, case-insensitively, and the filename; another
+            // file for the same language is loaded. An empty or null language always reloads.
             if (!string.IsNullOrEmpty(saLanguage)
                 && currentSALanguage.ToLowerInvariant() == saLanguage.ToLowerInvariant()
+                && currentFileName == filename
                 && currentSALanguageData != null
                 && currentSALanguageData.Count > 0)
             {
@@ -23,6 +24,7 @@ namespace Torritix.DordeTor.Client.Utilities
             }
 
             currentSALanguage = string.IsNullOrEmpty(saLanguage) ? defaultSALanguage : saLanguage;
+            currentFileName = filename;
             if (!File.Exists(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Resource", currentSALanguage, filename)))
             {
                 // Any language whose file is absent falls back to en-US; if that file is missing
