@@ -292,9 +292,9 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 string proxyURL = string.Empty;
                 // use the given proxy setting
                 string proxyAddresss = ProgressWindow.PrxyAddrdefault.Text;
-                // Convert.ToInt32 throws on an empty or non-numeric port; that exception comes out
-                // of Dispatcher.Invoke on the caller's thread.
-                int proxyPort = Convert.ToInt32(ProgressWindow.PrxyPortdefault.Text);
+                // An empty or non-numeric port gives port 0, which no proxy listens on: the
+                // retry's download then fails and is reported like any unreachable proxy.
+                int.TryParse(ProgressWindow.PrxyPortdefault.Text, out int proxyPort);
                 string proxyDomain = ExtensionUtility.GetProxyDomain(ProgressWindow.PrxyUserName.Text);
                 string proxyUsername = ExtensionUtility.GetProxyUserName(ProgressWindow.PrxyUserName.Text);
                 SecureString proxyPassword = !string.IsNullOrEmpty(ProgressWindow.PrxyPassword.Password.ToString()) ? ProgressWindow.PrxyPassword.Password.ToString().ToSecureString() : string.Empty.ToSecureString();
