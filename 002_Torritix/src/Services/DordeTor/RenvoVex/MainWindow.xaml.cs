@@ -361,7 +361,10 @@ namespace Torritix.Services.DordeTor.RenvoVex
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            RemovePropertyChanged();
+            // The framework worker, started from the first worker's product check, goes on with
+            // the same handlers; they are detached when it completes.
+            if (!frameworkWorker.IsBusy)
+                RemovePropertyChanged();
         }
 
         /// <summary>
@@ -378,18 +381,21 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 return;
             }
 
-            // These are static events and += adds one more subscription on each run;
-            // RemovePropertyChanged detaches only four of them, so after a retry the progress,
-            // success and auto-update handlers can fire more than once per event.
+            // These are static events. RemovePropertyChanged detaches four of them when a worker
+            // completes; the other three are detached here first, so a retry or the framework
+            // worker does not add a second subscription.
             RenvoVexPackage.OnProgress += RenvoVexPackage_OnProgress;
+            ExtensionUtility.OnProgress -= ExtensionUtility_OnProgress;
             ExtensionUtility.OnProgress += ExtensionUtility_OnProgress;
             RenvoVexPackage.OnDownload += RenvoVexPackage_OnDownload;
+            RenvoVexPackage.OnSuccess -= RenvoVexPackage_OnSuccess;
             RenvoVexPackage.OnSuccess += RenvoVexPackage_OnSuccess;
             InstallDordeTor.OnDownload += InstallDordeTor_OnDownload;
+            Catalog.AutoUpdate.OnDownload -= AutoUpdate_OnDownload;
             Catalog.AutoUpdate.OnDownload += AutoUpdate_OnDownload;
 
-            // The framework branch runs on frameworkWorker, which has no completion handler, so
-            // RemovePropertyChanged is not called when this branch ends.
+            // The framework branch runs on frameworkWorker, whose completion calls
+            // RemovePropertyChanged when this branch ends.
             if (ApplicationInfo.IsFrameWork)
             {
                 Catalog.EErrorCode returnCode = _installFrameWork.InstallDotNetFramework();
@@ -837,6 +843,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
             RenvoVexPackage.OnProgress += RenvoVexPackage_OnProgress;
             ApplicationInfo.IsFrameWork = true;
             frameworkWorker.DoWork += worker_DoWork;
+            frameworkWorker.RunWorkerCompleted += worker_RunWorkerCompleted;
             frameworkWorker.WorkerSupportsCancellation = true;
             frameworkWorker.RunWorkerAsync();
         }
@@ -900,8 +907,8 @@ namespace Torritix.Services.DordeTor.RenvoVex
         /// </summary>
         private void RemovePropertyChanged()
         {
-            // Only four handlers are detached; ExtensionUtility.OnProgress, OnSuccess and
-            // AutoUpdate.OnDownload stay subscribed.
+            // Only four handlers are detached; worker_DoWork keeps ExtensionUtility.OnProgress,
+            // OnSuccess and AutoUpdate.OnDownload to one subscription each.
             RenvoVexPackage.OnProgress -= RenvoVexPackage_OnProgress;
             RenvoVexPackage.OnDownload -= RenvoVexPackage_OnDownload;
             InstallDordeTor.OnDownload -= InstallDordeTor_OnDownload;
