@@ -71,13 +71,15 @@ namespace DishaSupported
             var wmiClass = "win32_processor";
             try
             {
-                var processorClass = new ManagementClass(wmiClass);
-                var objCol = processorClass.GetInstances();
-                foreach (var obj in objCol)
+                using (var processorClass = new ManagementClass(wmiClass))
+                using (var objCol = processorClass.GetInstances())
                 {
-                    // Only the first processor's ID is returned. If there are no instances, null
-                    // is returned.
-                    return (obj.Properties["ProcessorId"]?.Value.ToString());
+                    foreach (var obj in objCol)
+                    {
+                        // Only the first processor's ID is returned. If there are no instances, null
+                        // is returned.
+                        return (obj.Properties["ProcessorId"]?.Value.ToString());
+                    }
                 }
             }
             catch (Exception ex)
@@ -236,12 +238,14 @@ namespace DishaSupported
             var mScope = new ManagementScope("\\\\127.0.0.1\\root\\WMI");
             mScope.Connect();
             var oQuery = new ObjectQuery("SELECT * FROM MSSmBios_RawSMBiosTables");
-            var mSearcher = new ManagementObjectSearcher(mScope, oQuery);
-            var mObjectCollection = mSearcher.Get();
-            foreach (var o in mObjectCollection)
+            using (var mSearcher = new ManagementObjectSearcher(mScope, oQuery))
+            using (var mObjectCollection = mSearcher.Get())
             {
-                // If several instances are returned, the last one with data wins.
-                if (o["SMBiosData"] != null) _smBiosRawData = (byte[])o["SMBiosData"];
+                foreach (var o in mObjectCollection)
+                {
+                    // If several instances are returned, the last one with data wins.
+                    if (o["SMBiosData"] != null) _smBiosRawData = (byte[])o["SMBiosData"];
+                }
             }
         }
 

@@ -54,12 +54,12 @@ namespace Torritix.Services.DordeTor.RenvoVex
 
         private List<uint> parentProcessid = new List<uint>();
 
-        private bool isSilent = ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.silent.ToString();
-        private bool isSilentWithUI = ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.silentwithui.ToString();
-        private bool isShowUI = ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.showui.ToString();
-        private bool isNoArgument = ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.noargument.ToString();
-        private bool isAutoUpdate = ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.autoupdate.ToString();
-        private bool isESupport = ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.esupport.ToString();
+        private bool isSilent = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.silent.ToString();
+        private bool isSilentWithUI = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.silentwithui.ToString();
+        private bool isShowUI = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.showui.ToString();
+        private bool isNoArgument = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.noargument.ToString();
+        private bool isAutoUpdate = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString();
+        private bool isESupport = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString();
         #region "Enum"
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
             SystemUtility.GetExistingSettingsFromDB();
             // The auto-update argument gets an extra prerequisite check before the UI decision, so
             // that check runs even when the window stays hidden.
-            if(ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.autoupdate.ToString())
+            if(ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString())
             {
                 SystemUtility.CheckPreRequisiteAutoUpdate();
             }
@@ -145,23 +145,25 @@ namespace Torritix.Services.DordeTor.RenvoVex
         /// <param name="process"></param>
         private void GetParentID(Process[] process)
         {
-            // One failed WMI lookup stops the loop, so parent ids gathered before it stay in the
-            // list and later ones are missing; the instance check then runs on that partial list.
+            // A process that has already exited is skipped, so the parent ids of the others are
+            // still gathered; a failed WMI lookup stops the loop.
             try
             {
                 foreach (var item in process)
                 {
                     var query = string.Format(@"SELECT ParentProcessId FROM Win32_Process WHERE ProcessId = {0}", item.Id);
-                    var searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", query);
-                    var results = searcher.Get().GetEnumerator();
-                    // The result of MoveNext is not checked; when a process has already exited,
-                    // Current throws and the catch above logs it.
-                    results.MoveNext();
+                    using (var searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", query))
+                    using (var collection = searcher.Get())
+                    {
+                        var results = collection.GetEnumerator();
+                        if (!results.MoveNext())
+                            continue;
 
-                    var queryObj = results.Current;
-                    // ParentProcessId is a WMI uint32, so the unboxing cast must be to uint, not
-                    // int.
-                    parentProcessid.Add((uint)queryObj["ParentProcessId"]);
+                        var queryObj = results.Current;
+                        // ParentProcessId is a WMI uint32, so the unboxing cast must be to uint, not
+                        // int.
+                        parentProcessid.Add((uint)queryObj["ParentProcessId"]);
+                    }
                 }
             }
             catch (Exception ex)

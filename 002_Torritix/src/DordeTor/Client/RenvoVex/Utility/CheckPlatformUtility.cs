@@ -77,8 +77,8 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
             try
             {
                 ObjectQuery objectQuery = new ObjectQuery("SELECT * FROM Win32_ComputerSystem");
-                ManagementObjectSearcher objectSearcher = new ManagementObjectSearcher(objectQuery);
-                ManagementObjectCollection collection = objectSearcher.Get();
+                using (ManagementObjectSearcher objectSearcher = new ManagementObjectSearcher(objectQuery))
+                using (ManagementObjectCollection collection = objectSearcher.Get())
                 if (collection != null && collection.Count > 0)
                 {
                     foreach (ManagementObject obj in collection)

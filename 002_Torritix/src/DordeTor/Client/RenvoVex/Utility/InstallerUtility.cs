@@ -106,11 +106,10 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
                     InstallerConstants.UserProxy = clientRequest.Response.Where(res => res.Key == "UserProxy")
                                         .Select(res => res.Value)
                                         .FirstOrDefault();
-                    // A missing key gives null, and Convert.ToBoolean(null) returns false. So an
-                    // absent privacySetting replaces the default with false.
+                    // An absent privacySetting keeps the default.
                     InstallerConstants.PrivacySettings = Convert.ToBoolean(clientRequest.Response.Where(res => res.Key == "privacySetting")
                                         .Select(res => res.Value)
-                                        .FirstOrDefault());
+                                        .FirstOrDefault() ?? InstallerConstants.PrivacySettings.ToString());
                     // An absent key turns revocation skipping off. A value other than "true" or
                     // "false" throws and stops the remaining keys from being read.
                     CertificateUtility.CanSkipRevocationCheck = Convert.ToBoolean(clientRequest.Response.Where(res => res.Key == "CanSkipRevocationCheck")
@@ -202,10 +201,13 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
                 RegistryKey parentRegistryKey = registry.GetBaseRegistryValue().OpenSubKey(RenvoVex.InstallerConstants.RegistrySAAKey, true);
                 if (parentRegistryKey == null)
                 {
-                    registry.GetBaseRegistryValue().CreateSubKey(RenvoVex.InstallerConstants.RegistrySAAKey);
+                    registry.GetBaseRegistryValue().CreateSubKey(RenvoVex.InstallerConstants.RegistrySAAKey).Close();
                     parentRegistryKey = registry.GetBaseRegistryValue().OpenSubKey(RenvoVex.InstallerConstants.RegistrySAAKey, true);
                 }
-                parentRegistryKey.SetValue("IsEulaAccepted", "TRUE", RegistryValueKind.String);
+                using (parentRegistryKey)
+                {
+                    parentRegistryKey.SetValue("IsEulaAccepted", "TRUE", RegistryValueKind.String);
+                }
             }
             catch (Exception ex)
             {
@@ -238,8 +240,8 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
                 default:
                     {
                         string version1709 = "";
-                        ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem");
-                        ManagementObjectCollection moCollection = managementObjectSearcher.Get();
+                        using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem"))
+                        using (ManagementObjectCollection moCollection = managementObjectSearcher.Get())
                         if (moCollection.Count > 0)
                         {
                             // The version string comes from WMI rather than Environment.OSVersion,
@@ -331,9 +333,9 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
         {
             string compressedFileName = rootDir + ".zip";
 
-            // OpenOrCreate adds parts to an existing archive. Parts already present are skipped,
-            // not overwritten.
-            using (var package = System.IO.Packaging.Package.Open(compressedFileName.ToSafeFileName(), System.IO.FileMode.OpenOrCreate))
+            // Create replaces an archive left by an earlier run, so every part holds the file as
+            // it is now. A part already present is skipped.
+            using (var package = System.IO.Packaging.Package.Open(compressedFileName.ToSafeFileName(), System.IO.FileMode.Create))
             {
                 foreach (string fileName in DirectoryUtility.GetFiles(rootDir, "*.*", SearchOption.AllDirectories))
                 {

@@ -138,7 +138,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     // Only for autoupdate runs: if the UI is showing, the upgrade is put off
                     // instead of replacing the agent under the user. The download event has
                     // already been raised by then.
-                    if ((ApplicationInfo.ProcessArgument.ToLower() == ApplicationConstant.ProcessArgument.autoupdate.ToString()) &&
+                    if ((ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString()) &&
                         SystemUtility.CheckIfSAUIIsVisible())
                     {
                         ApplicationInfo.ExitCode = (int)ApplicationConstant.ExitCode.uibusy;
@@ -240,7 +240,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 {
                     // The esupport run writes the EULA key and restarts the service, unless the UI
                     // is visible. In that case it reports the agent as busy.
-                    if (ApplicationInfo.ProcessArgument.ToString().ToLower() == ApplicationConstant.ProcessArgument.esupport.ToString())
+                    if (ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString())
                     {
                         SystemUtility.GenerateEulaKeyForESupport();
                         if (SystemUtility.CheckIfSAUIIsVisible())
@@ -271,23 +271,27 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         {
             try
             {
-                var service = new ServiceController("DordeTorAgent");
-                if (isEsupport)
+                using (var service = new ServiceController("DordeTorAgent"))
                 {
-                    // wait time period of 2 seconds
-                    var timeSpan = TimeSpan.FromMilliseconds(2000);
-                    // This restart is forced. Stop throws if the service is already stopped, which
-                    // lands in the catch and returns false.
-                    service.Stop();
-                    service.WaitForStatus(ServiceControllerStatus.Stopped, timeSpan);
-                    service.Start();
-                    service.WaitForStatus(ServiceControllerStatus.Running, timeSpan);
-                }
-                else if (service.Status.Equals(ServiceControllerStatus.Stopped) 
-                    || service.Status.Equals(ServiceControllerStatus.StopPending))
-                {
-                    Logger.Info("Starting DordeTorAgent service");
-                    service.Start();
+                    if (isEsupport)
+                    {
+                        // wait time period of 2 seconds
+                        var timeSpan = TimeSpan.FromMilliseconds(2000);
+                        // This restart is forced. Stop throws if the service is already stopped, which
+                        // lands in the catch and returns false.
+                        service.Stop();
+                        service.WaitForStatus(ServiceControllerStatus.Stopped, timeSpan);
+                        service.Start();
+                        service.WaitForStatus(ServiceControllerStatus.Running, timeSpan);
+                    }
+                    else if (service.Status.Equals(ServiceControllerStatus.Stopped) 
+                        || service.Status.Equals(ServiceControllerStatus.StopPending))
+                    {
+                        Logger.Info("Starting DordeTorAgent service");
+                        // A stopping service cannot be started until it has stopped.
+                        service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromMilliseconds(2000));
+                        service.Start();
+                    }
                 }
             }
             catch (Exception ex)

@@ -685,11 +685,14 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                             // The WMI query is built from catalog text without any escaping. If
                             // several objects come back, only the last one's property value is
                             // kept. If none come back, the value stays empty.
-                            ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(query.ToString());
                             String propertyValue = "";
-                            foreach (var searchObj in objSearcher.Get())
+                            using (ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(query.ToString()))
+                            using (ManagementObjectCollection searchResults = objSearcher.Get())
                             {
-                                propertyValue = Convert.ToString(searchObj[property]);
+                                foreach (var searchObj in searchResults)
+                                {
+                                    propertyValue = Convert.ToString(searchObj[property]);
+                                }
                             }
 
                             if (categoryItem.Exclude != null && categoryItem.Exclude.Length > 0)
@@ -849,6 +852,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                                     // checks on propertyValue below then skip both the exclude and
                                     // include tests, so the item fails.
                                     propertyValue = (String)dordeTorKey.GetValue(property);
+                                    dordeTorKey.Close();
                                 }
                                 else
                                 {
@@ -859,15 +863,19 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                                     if (dordeTorKey != null)
                                     {
                                         propertyValue = (String)dordeTorKey.GetValue(property);
+                                        dordeTorKey.Close();
                                     }
                                 }
                             }
                             else
                             {
-                                ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(query.ToString());
-                                foreach (var searchObj in objSearcher.Get())
+                                using (ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(query.ToString()))
+                                using (ManagementObjectCollection searchResults = objSearcher.Get())
                                 {
-                                    propertyValue = Convert.ToString(searchObj[property]);
+                                    foreach (var searchObj in searchResults)
+                                    {
+                                        propertyValue = Convert.ToString(searchObj[property]);
+                                    }
                                 }
                             }
                             
@@ -1031,7 +1039,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         {
                             installationArguments = installationArguments + " " + consumerProduct.InstallParams2;
                         }
-                        if (ApplicationInfo.ProcessArgument.ToLower().Equals(ApplicationConstant.ProcessArgument.esupport.ToString()))
+                        if (ApplicationInfo.ProcessArgument.ToLowerInvariant().Equals(ApplicationConstant.ProcessArgument.esupport.ToString()))
                         {
                             installationArguments = installationArguments + " " + ApplicationConstant.ESupportArgument;
                         }
@@ -1062,7 +1070,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         {
                             installParam2 = " " + consumerProduct.InstallParams2;
                         }
-                        if (ApplicationInfo.ProcessArgument.ToLower().Equals(ApplicationConstant.ProcessArgument.esupport.ToString()))
+                        if (ApplicationInfo.ProcessArgument.ToLowerInvariant().Equals(ApplicationConstant.ProcessArgument.esupport.ToString()))
                         {
                             // installationArguments is still empty here, so this yields only " "
                             // followed by the eSupport argument.

@@ -36,9 +36,9 @@ namespace Torritix.Services.DordeTor.RenvoVex.ViewModel
                 ApplicationInfo.ProcessArgument = args[0];
                 // Comparison lowercases the argument, so the enum member names must stay lowercase
                 // for a match.
-                if (ApplicationInfo.ProcessArgument.ToLower() == ApplicationConstant.ProcessArgument.showui.ToString()
-                    || ApplicationInfo.ProcessArgument.ToLower() == ApplicationConstant.ProcessArgument.noargument.ToString()
-                    || ApplicationInfo.ProcessArgument.ToLower() == ApplicationConstant.ProcessArgument.esupport.ToString())
+                if (ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.showui.ToString()
+                    || ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.noargument.ToString()
+                    || ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString())
                 {
                     ApplicationInfo.IsUIVisible = true;
                 }
