@@ -372,8 +372,8 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             string downloadStatus = string.Empty;
             try
             {
-                // This clears the fixed-name agent file, which is a different path from the
-                // catalog-named file deleted further down.
+                // This clears the fixed-name agent file, the legacy branch's download; the
+                // catalog-named file of the other branches is deleted further down.
                 SystemUtility.DeleteFile(this.LocalDordeTorAgentDownloadPath);
                 var catalogVersion = DordeTorAgentCatalogFileReader.GetCatalogVersionFromCatalogFile(LocalCatlogExtractPath);
                 var latestSuppoortAssistAgentDownloadLocation = string.Empty;
