@@ -65,16 +65,8 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                         for (var count = 0; count < MutexWaitTimeSpan; count++)
                         {
                             // There are three tries of 3 seconds each, so this waits about 9
-                            // seconds at most before falling back to defaults. A mutex abandoned
-                            // by an ended holder is acquired all the same, so the read goes on.
-                            try
-                            {
-                                isMutexAcquired = mutex.WaitOne(TimeSpan.FromSeconds(3));
-                            }
-                            catch (AbandonedMutexException)
-                            {
-                                isMutexAcquired = true;
-                            }
+                            // seconds at most before falling back to defaults.
+                            isMutexAcquired = WaitForLock(mutex);
                             if (isMutexAcquired)
                             {
                                 // Returning inside the using block still runs the finally below,
@@ -86,9 +78,6 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                                 }
                             }
                         }
-                    }
-                    catch (AbandonedMutexException)
-                    {
                     }
                     finally
                     {
@@ -113,6 +102,22 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
         }
 
         /// <summary>
+        /// Waits up to 3 seconds for the lock. A lock abandoned by an ended holder is acquired all
+        /// the same, so the read or write goes on and releases it.
+        /// </summary>
+        private static bool WaitForLock(Mutex mutex)
+        {
+            try
+            {
+                return mutex.WaitOne(TimeSpan.FromSeconds(3));
+            }
+            catch (AbandonedMutexException)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
         /// Write the DordeTor Agent configuration to the file system.
         /// </summary>
         /// <param name="configuration">DordeTor Agent configuration that need to write to the file system.</param>
@@ -134,14 +139,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                         // Try to get the mutex at most three times to let the other process do some work.
                         for (var count = 0; count < MutexWaitTimeSpan; count++)
                         {
-                            try
-                            {
-                                isMutexAcquired = mutex.WaitOne(TimeSpan.FromSeconds(3));
-                            }
-                            catch (AbandonedMutexException)
-                            {
-                                isMutexAcquired = true;
-                            }
+                            isMutexAcquired = WaitForLock(mutex);
                             if (isMutexAcquired)
                             {
                                 var serializer = new XmlSerializer(typeof(DordeTorAgentConfiguration));
@@ -154,9 +152,6 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                                 }
                             }
                         }
-                    }
-                    catch (AbandonedMutexException)
-                    {
                     }
                     finally
                     {
