@@ -383,17 +383,14 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 return;
             }
 
-            // These are static events. RemovePropertyChanged detaches four of them when a worker
-            // completes; the other three are detached here first, so a retry or the framework
-            // worker does not add a second subscription.
+            // These are static events. The handlers of an earlier run are detached first, so a
+            // retry or the framework worker does not add a second subscription.
+            RemovePropertyChanged();
             RenvoVexPackage.OnProgress += RenvoVexPackage_OnProgress;
-            ExtensionUtility.OnProgress -= ExtensionUtility_OnProgress;
             ExtensionUtility.OnProgress += ExtensionUtility_OnProgress;
             RenvoVexPackage.OnDownload += RenvoVexPackage_OnDownload;
-            RenvoVexPackage.OnSuccess -= RenvoVexPackage_OnSuccess;
             RenvoVexPackage.OnSuccess += RenvoVexPackage_OnSuccess;
             InstallDordeTor.OnDownload += InstallDordeTor_OnDownload;
-            Catalog.AutoUpdate.OnDownload -= AutoUpdate_OnDownload;
             Catalog.AutoUpdate.OnDownload += AutoUpdate_OnDownload;
 
             // The framework branch runs on frameworkWorker, whose completion calls
@@ -909,11 +906,13 @@ namespace Torritix.Services.DordeTor.RenvoVex
         /// </summary>
         private void RemovePropertyChanged()
         {
-            // Only four handlers are detached; worker_DoWork keeps ExtensionUtility.OnProgress,
-            // OnSuccess and AutoUpdate.OnDownload to one subscription each.
+            // Every handler that worker_DoWork attaches is detached.
             RenvoVexPackage.OnProgress -= RenvoVexPackage_OnProgress;
+            ExtensionUtility.OnProgress -= ExtensionUtility_OnProgress;
             RenvoVexPackage.OnDownload -= RenvoVexPackage_OnDownload;
+            RenvoVexPackage.OnSuccess -= RenvoVexPackage_OnSuccess;
             InstallDordeTor.OnDownload -= InstallDordeTor_OnDownload;
+            Catalog.AutoUpdate.OnDownload -= AutoUpdate_OnDownload;
             InstallDordeTor.OnProductCheck -= InstallDordeTor_OnProductCheck;
         }
     }
