@@ -120,7 +120,6 @@ namespace Torritix.Services.DordeTor.RenvoVex.DownloadManager
                     segment.SegmentStream = res.GetResponseStream();
                     WriteToFile(segment);
                     segment.State = WebExceptionStatus.Success;
-                    res.Close();
                 }
                 ApplicationInfo.IsNoNetworkAvailable = false;
             }
