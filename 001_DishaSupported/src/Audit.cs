@@ -94,20 +94,15 @@ namespace DishaSupported
             try
             {
                 var smbiosData = new SMBIOSdata();
-                if (smbiosData != null)
-                {
-                    smbiosData.GetRawData();
-                    smbiosData.GetTables();
-                }
+                smbiosData.GetRawData();
+                smbiosData.GetTables();
 
                 if (smbiosData.SmBiosTables != null &&
                     smbiosData.SmBiosTables.Any())
 
                 {
-                    var systemId =
-                        smbiosData.GetSystemId(
-                            smbiosData.SmBiosTables.FirstOrDefault(x => x.TableType == 208));
-                    return systemId;
+                    return smbiosData.GetSystemId(
+                        smbiosData.SmBiosTables.FirstOrDefault(x => x.TableType == 208));
                 }
             }
             catch (Exception ex)
