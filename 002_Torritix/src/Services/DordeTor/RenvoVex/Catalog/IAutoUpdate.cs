@@ -1,14 +1,4 @@
 using Torritix.Services.DordeTor.DomainModel.Generated;
-using System.IO.Compression;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
-using System.Xml.Serialization;
-using Torritix.Services.DordeTor.Logger;
-using Unity;
-using Torritix.Services.DordeTor.DomainModel;
-using System.Web.Script.Serialization;
-using System.Management;
-using System.ServiceProcess;
 
 namespace Torritix.Services.DordeTor.RenvoVex.Catalog
 {
