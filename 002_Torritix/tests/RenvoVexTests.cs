@@ -211,7 +211,7 @@ namespace Torritix.Tests
                 _settings.FtpServerUrl = "http://127.0.0.1:" + TestServer.FreePort();
                 DordeTorAgentConfiguration configuration;
                 int installErrorCode;
-                var result = DependencyConfig.UnityContainer.Resolve<IAutoUpdate>().InstallOrUpdateSupportAsssit("0.0.0.0", null, EProjectType.Consumer, out configuration, out installErrorCode);
+                var result = DependencyConfig.UnityContainer.Resolve<IAutoUpdate>().InstallOrUpdateDordeTor("0.0.0.0", null, EProjectType.Consumer, out configuration, out installErrorCode);
                 Assert.Equal(EErrorCode.CatalogFileDownloadFailed, result);
                 Assert.Equal(-1, installErrorCode);
                 Assert.True(ApplicationInfo.IsNoNetworkAvailable);

@@ -39,7 +39,7 @@ namespace Torritix.Tests
             var version = reader.GetVersionOfLatestDordeTorAgent(catalog);
             Assert.Equal(new[] { "3", "2", "0", "10" }, new[] { version.MajorVersion, version.MinorVersion, version.BuildNumber, version.Revision });
             var bits = Environment.Is64BitOperatingSystem ? "64" : "32";
-            Assert.Equal("http://catalog.example/base/x" + (bits == "64" ? "64" : "86") + "/DordeTor.msi", reader.GetLatestdordeTorAgentDownloadLocation(catalog));
+            Assert.Equal("http://catalog.example/base/x" + (bits == "64" ? "64" : "86") + "/DordeTor.msi", reader.GetLatestDordeTorAgentDownloadLocation(catalog));
             Assert.Equal("HASH" + bits, reader.GetDordeTorAgentExeHashFromCatalogFile(catalog));
             Assert.Equal("2.0", reader.GetCatalogVersionFromCatalogFile(catalog));
             Assert.Equal("http://catalog.example/base/", reader.GetBaseURLFromCatalogFile(catalog));

@@ -89,7 +89,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
             ApplicationInfo.IsUpgrade = installedVersion != NoVersionInstalled;
             DordeTorAgentConfiguration agentConfiguration;
             int installErrorCode;
-            var result = DependencyConfig.UnityContainer.Resolve<IAutoUpdate>().InstallOrUpdateSupportAsssitAndConfiguration(
+            var result = DependencyConfig.UnityContainer.Resolve<IAutoUpdate>().InstallOrUpdateDordeTorAndConfiguration(
                 installedVersion, null, EProjectType.Consumer, out agentConfiguration, out installErrorCode);
             Logger.Info("Installation result: " + result + ", installer exit code: " + installErrorCode);
             if (result != EErrorCode.None)

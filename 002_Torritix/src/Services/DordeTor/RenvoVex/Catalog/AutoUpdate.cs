@@ -20,7 +20,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         #endregion
 
         [Dependency]
-        public IRenvoVexPackage SupportAssitInstallerPackage { get; set; }
+        public IRenvoVexPackage DordeTorInstallerPackage { get; set; }
 
         [Dependency]
         public IAutoUpdateSettings AutoUpdateSettings { get; set; }
@@ -41,7 +41,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         /// and installs or upgrades the agent with it.
         /// </summary>
         /// <returns>return type is "EErrorCode" </returns>
-        public EErrorCode InstallOrUpdateSupportAsssit(string installedVersionValue, string silentAutoUpdate, EProjectType projectType, out DordeTorAgentConfiguration agentConfig, out int installErrorCode)
+        public EErrorCode InstallOrUpdateDordeTor(string installedVersionValue, string silentAutoUpdate, EProjectType projectType, out DordeTorAgentConfiguration agentConfig, out int installErrorCode)
         {
             // -1 means no installer ran; only the paths that get no higher version or run the
             // upgrade replace it.
@@ -51,11 +51,11 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             agentConfig = new DordeTorAgentConfiguration();
             // Clears any leftovers from an earlier run, so files from before can never pass as
             // this run's downloads.
-            SupportAssitInstallerPackage.DeleteTemporaryDownloadFolder();
+            DordeTorInstallerPackage.DeleteTemporaryDownloadFolder();
             bool isTempCreate = false;
             try
             {
-                isTempCreate = SupportAssitInstallerPackage.CreateTemporaryDownloadDirectory();
+                isTempCreate = DordeTorInstallerPackage.CreateTemporaryDownloadDirectory();
             }
             catch (Exception exp)
             {
@@ -70,7 +70,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 //Download Catalog file.
                 if (isTempCreate)
                 {
-                    isDownload = SupportAssitInstallerPackage.DownloadCatalogFile();
+                    isDownload = DordeTorInstallerPackage.DownloadCatalogFile();
                 }
                 else
                 {
@@ -83,7 +83,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 //Validate catalog file
                 if (isDownload)
                 {
-                    isValidate = SupportAssitInstallerPackage.ValidateCatalogFileCertificate();
+                    isValidate = DordeTorInstallerPackage.ValidateCatalogFileCertificate();
                 }
                 else
                 {
@@ -105,7 +105,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     SystemUtility.DeleteFile(System.IO.Path.Combine(downloadPath, ApplicationConstant.DiagnosticPolicyFileName));
                     SystemUtility.DeleteFile(System.IO.Path.Combine(downloadPath, AutoUpdateSettings.CatalogFileName));
                     SystemUtility.DeleteFile(System.IO.Path.Combine(downloadPath, AutoUpdateSettings.HashDbCatalogFileName));
-                    isDeCompressCab = SupportAssitInstallerPackage.DeCompressCatalogFile();
+                    isDeCompressCab = DordeTorInstallerPackage.DeCompressCatalogFile();
                 }
                 else
                 {
@@ -119,8 +119,8 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 {
                     // Unpacks the configuration before the version check, so agentConfig is filled
                     // in even when no upgrade follows.
-                    agentConfig = SupportAssitInstallerPackage.DeCompressPeriodicUpdateFile();
-                    isDownloadDordeTor = SupportAssitInstallerPackage.CheckHigherVersionOfDordeTorAgentAvailable(installedVersionValue, projectType);
+                    agentConfig = DordeTorInstallerPackage.DeCompressPeriodicUpdateFile();
+                    isDownloadDordeTor = DordeTorInstallerPackage.CheckHigherVersionOfDordeTorAgentAvailable(installedVersionValue, projectType);
                 }
                 else
                 {
@@ -145,7 +145,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         Logger.Info("DordeTor UI is up and running");
                         return EErrorCode.DordeTorBusy;
                     }
-                    upgradageDordeTorAgent = SupportAssitInstallerPackage.DownloadDordeTorAgent(projectType);
+                    upgradageDordeTorAgent = DordeTorInstallerPackage.DownloadDordeTorAgent(projectType);
                 }
                 else
                 {
@@ -158,7 +158,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 var isHashCheck = false;
                 if (upgradageDordeTorAgent)
                 {
-                    isHashCheck = SupportAssitInstallerPackage.ValidateDordeTorAgentCertificate();
+                    isHashCheck = DordeTorInstallerPackage.ValidateDordeTorAgentCertificate();
                 }
                 else
                 {
@@ -170,7 +170,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 var isSignVerified = false;
                 if (isHashCheck)
                 {
-                    isSignVerified = SupportAssitInstallerPackage.ValidateDordeTorAgentFileHash(projectType);
+                    isSignVerified = DordeTorInstallerPackage.ValidateDordeTorAgentFileHash(projectType);
                 }
                 else
                 {
@@ -188,7 +188,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     {
                         OnDownload(false);
                     }
-                    isDownloadAndInstalled = SupportAssitInstallerPackage.UpgradeDordeTorAgent(installedVersionValue, silentAutoUpdate, projectType, out installErrorCode);
+                    isDownloadAndInstalled = DordeTorInstallerPackage.UpgradeDordeTorAgent(installedVersionValue, silentAutoUpdate, projectType, out installErrorCode);
                 }
                 else
                 {
@@ -216,14 +216,14 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 // Any exception in the chain becomes a general error. Exit codes already set by
                 // earlier steps are overwritten.
                 ApplicationInfo.ExitCode = (int)ApplicationConstant.ExitCode.error;
-                Logger.Error("Some error occured while processing InstallOrUpdateSupportAsssit", exp);
+                Logger.Error("Some error occured while processing InstallOrUpdateDordeTor", exp);
                 return EErrorCode.UnKnownErrorOccurred;
             }
 
             return EErrorCode.None;
         }
 
-        public EErrorCode InstallOrUpdateSupportAsssitAndConfiguration(
+        public EErrorCode InstallOrUpdateDordeTorAndConfiguration(
             string installedVersionValue, string silentAutoUpdate,
             EProjectType projectType, out DordeTorAgentConfiguration periodicConfig, out int installErrorCode)
         {
@@ -234,7 +234,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             {
                 // This call always returns and never throws, because it catches all errors itself.
                 // The catch below covers only the service and eSupport steps.
-                updateErrorCode = InstallOrUpdateSupportAsssit(installedVersionValue, silentAutoUpdate, projectType, out periodicConfig, out installErrorCode);
+                updateErrorCode = InstallOrUpdateDordeTor(installedVersionValue, silentAutoUpdate, projectType, out periodicConfig, out installErrorCode);
 
                 if (updateErrorCode == EErrorCode.DordeTorAgentHigherVersionNotAvailable)
                 {
@@ -312,7 +312,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             {
                 // Any exception is reported as a download failure, even one thrown during the
                 // install.
-                return SupportAssitInstallerPackage.DownloadAndInstallDotNetFramework();
+                return DordeTorInstallerPackage.DownloadAndInstallDotNetFramework();
             }
             catch (Exception exp)
             {

@@ -51,7 +51,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         /// </summary>
         /// <param name="fileName">The name of the catalog file</param>
         /// <returns>Return the download location</returns>        
-        public string GetLatestdordeTorAgentDownloadLocation(string fileName)
+        public string GetLatestDordeTorAgentDownloadLocation(string fileName)
         {
             try
             {
@@ -92,7 +92,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
             }
             catch (Exception exp)
             {
-                Logger.Error("Some error occured while processing GetLatestdordeTorAgentDownloadLocation", exp);
+                Logger.Error("Some error occured while processing GetLatestDordeTorAgentDownloadLocation", exp);
                 throw;
             }
         }

@@ -53,8 +53,8 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
 		/// Returns the step that failed as an EErrorCode; installErrorCode carries a separate
 		/// integer code alongside it.
 		/// </summary>
-		EErrorCode InstallOrUpdateSupportAsssit(string installedVersionValue, string silentAutoUpdate, EProjectType projectType, out DordeTorAgentConfiguration periodicConfig, out int installErrorCode);
-		EErrorCode InstallOrUpdateSupportAsssitAndConfiguration(string installedVersionValue, string silentAutoUpdate, EProjectType projectType,
+		EErrorCode InstallOrUpdateDordeTor(string installedVersionValue, string silentAutoUpdate, EProjectType projectType, out DordeTorAgentConfiguration periodicConfig, out int installErrorCode);
+		EErrorCode InstallOrUpdateDordeTorAndConfiguration(string installedVersionValue, string silentAutoUpdate, EProjectType projectType,
 			out DordeTorAgentConfiguration periodicConfig, out int installErrorCode);
 		EErrorCode InstallOrUpdateNetFramework();
 	}

@@ -22,7 +22,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         /// dordetoragent is available for
         /// downloading
         /// </summary>
-        string GetLatestdordeTorAgentDownloadLocation(string fileName);
+        string GetLatestDordeTorAgentDownloadLocation(string fileName);
 
         /// <summary>
         /// Get the hash of the dordetoragent.exe 

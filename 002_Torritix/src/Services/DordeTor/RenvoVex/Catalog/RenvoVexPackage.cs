@@ -376,10 +376,10 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 // catalog-named file of the other branches is deleted further down.
                 SystemUtility.DeleteFile(this.LocalDordeTorAgentDownloadPath);
                 var catalogVersion = DordeTorAgentCatalogFileReader.GetCatalogVersionFromCatalogFile(LocalCatlogExtractPath);
-                var latestSuppoortAssistAgentDownloadLocation = string.Empty;
+                var latestDordeTorAgentDownloadLocation = string.Empty;
                 if (string.IsNullOrEmpty(catalogVersion) || catalogVersion.Equals("1.0"))
                 {
-                    latestSuppoortAssistAgentDownloadLocation = this.DordeTorAgentCatalogFileReader.GetLatestdordeTorAgentDownloadLocation(this.LocalCatlogExtractPath);
+                    latestDordeTorAgentDownloadLocation = this.DordeTorAgentCatalogFileReader.GetLatestDordeTorAgentDownloadLocation(this.LocalCatlogExtractPath);
                     fileName = AutoUpdateSettings.DordeTorAgentExeFileName;
                 }
                 else if (projectType == EProjectType.Commercial && _commercialProductToBeInstalled != null)
@@ -397,7 +397,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                             // A relative DownloadPathURL is resolved against the catalog's base
                             // URL. An absolute one replaces the base entirely. An ill-formed base
                             // URL throws UriFormatException, which is logged and gives false.
-                            latestSuppoortAssistAgentDownloadLocation = new Uri(new Uri(baseUrl), downloadURL).AbsoluteUri;
+                            latestDordeTorAgentDownloadLocation = new Uri(new Uri(baseUrl), downloadURL).AbsoluteUri;
                         }
                     }
                 }
@@ -411,7 +411,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         string baseUrl = this.DordeTorAgentCatalogFileReader.GetBaseURLFromCatalogFile(this.LocalCatlogExtractPath);
                         if (!String.IsNullOrEmpty(baseUrl))
                         {
-                            latestSuppoortAssistAgentDownloadLocation = new Uri(new Uri(baseUrl), downloadURL).AbsoluteUri;
+                            latestDordeTorAgentDownloadLocation = new Uri(new Uri(baseUrl), downloadURL).AbsoluteUri;
                         }
                     }
                 }
@@ -425,9 +425,9 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 // hash check and the install. Those steps depend on this method having run first
                 // on the same instance.
                 DownloadApplicationPath = Path.Combine(LocalDordeTorAgentDownloadFolder, fileName);
-                if (string.IsNullOrEmpty(latestSuppoortAssistAgentDownloadLocation))
+                if (string.IsNullOrEmpty(latestDordeTorAgentDownloadLocation))
                 {
-                    Logger.Info("latestSuppoortAssistAgentDownloadLocation is Empty");
+                    Logger.Info("latestDordeTorAgentDownloadLocation is Empty");
                     return false;
                 }
                 else
@@ -438,7 +438,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     DownloadManager.DownloadManager.OnProgress += new DownloadManager.DownloadManager.Notify(DownloadManager_OnProgress);
                     SystemUtility.DeleteFile(DownloadApplicationPath);
                     var manualProxydetails = new JavaScriptSerializer().Serialize(ApplicationInfo.ManualProxy);
-                    downloadStatus = ExtensionUtility.InvokeDownload(latestSuppoortAssistAgentDownloadLocation, DownloadApplicationPath, manualProxydetails);
+                    downloadStatus = ExtensionUtility.InvokeDownload(latestDordeTorAgentDownloadLocation, DownloadApplicationPath, manualProxydetails);
                     returnValue = GetDownloadResult(downloadStatus);
                 }
             }
@@ -488,7 +488,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         {
             try
             {
-                //calculate the current hash of supportasisst
+                //calculate the current hash of the DordeTor agent
                 var latestDordeTorAgentHash = HashUtility.GetHashFromFile(DownloadApplicationPath);
                 var catalogVersion = DordeTorAgentCatalogFileReader.GetCatalogVersionFromCatalogFile(LocalCatlogExtractPath);
                 var dordeTorAgentHashFromCatalog = string.Empty;
