@@ -293,7 +293,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 ProgressWindow.lblLink.Visibility = Visibility.Hidden;
                 string proxyURL = string.Empty;
                 // use the given proxy setting
-                string proxyAddresss = ProgressWindow.PrxyAddrdefault.Text;
+                string proxyAddress = ProgressWindow.PrxyAddrdefault.Text;
                 // An empty or non-numeric port gives port 0, which no proxy listens on: the
                 // retry's download then fails and is reported like any unreachable proxy.
                 int.TryParse(ProgressWindow.PrxyPortdefault.Text, out int proxyPort);
@@ -311,20 +311,20 @@ namespace Torritix.Services.DordeTor.RenvoVex
                     ApplicationInfo.ManualProxy.ProxyUserName = proxyUsername;
                 }
 
-                if (!proxyAddresss.StartsWith("http://"))
+                if (!proxyAddress.StartsWith("http://"))
                 {
-                    proxyURL = "http://" + proxyAddresss.ToDecodedString();
+                    proxyURL = "http://" + proxyAddress.ToDecodedString();
                 }
                 else
                 {
-                    proxyURL = proxyAddresss.ToDecodedString();
+                    proxyURL = proxyAddress.ToDecodedString();
                 }
 
                 ApplicationInfo.Proxy = new WebProxy(proxyURL + ":" + proxyPort, false, null, networkCred);
                 ApplicationInfo.ManualProxy.ModifiedTime = DateTime.Now;
                 // The address is stored as typed, without the added scheme or decoding used for
                 // the WebProxy URL.
-                ApplicationInfo.ManualProxy.ProxyAddress = proxyAddresss;
+                ApplicationInfo.ManualProxy.ProxyAddress = proxyAddress;
                 ApplicationInfo.ManualProxy.ProxyDomain = proxyDomain;
                 ApplicationInfo.ManualProxy.ProxyPort = proxyPort;
                 ApplicationInfo.ManualProxy.ProxyType = "Manual";
@@ -352,12 +352,12 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 ApplicationInfo.InstallationCancelled = false;
                 // A new worker is made for each retry because the first worker may still be busy
                 // and a BackgroundWorker cannot be started twice while running.
-                var trietothink = new BackgroundWorker();
+                var retryWorker = new BackgroundWorker();
 
-                trietothink.DoWork += worker_DoWork;
-                trietothink.RunWorkerCompleted += worker_RunWorkerCompleted;
-                trietothink.WorkerSupportsCancellation = true;
-                trietothink.RunWorkerAsync();
+                retryWorker.DoWork += worker_DoWork;
+                retryWorker.RunWorkerCompleted += worker_RunWorkerCompleted;
+                retryWorker.WorkerSupportsCancellation = true;
+                retryWorker.RunWorkerAsync();
             }));
         }
 

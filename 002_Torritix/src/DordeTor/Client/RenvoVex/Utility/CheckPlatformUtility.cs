@@ -20,7 +20,7 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
         public static bool CheckProductPlatform()
         {
             string Manufacturer = "Torritix Inc.";
-            bool isDDevice = false;
+            bool isTorritixDevice = false;
             try
             {
                 Dictionary<string, Object> names = GetSystemComponents(new List<string>() { "OEMStringArray", "Manufacturer" });
@@ -29,7 +29,7 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
                 // is treated as not vendor hardware.
                 if (names?.Count < 1)
                 {
-                    return isDDevice;
+                    return isTorritixDevice;
                 }
 
 
@@ -45,16 +45,16 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
                     if (Manufacturer.ToLowerInvariant().Contains("alienware")
                     || Manufacturer.ToLowerInvariant().Contains("torritix"))
                     {
-                        isDDevice = true;
+                        isTorritixDevice = true;
                         Logger.Info("Manufacturer Value : " + Manufacturer);
-                        return isDDevice;
+                        return isTorritixDevice;
                     }
                 }
                 // A null element in OEMStringArray would throw inside the lambda, and the catch
                 // then reports the machine as not vendor hardware.
                 if (OEMStringArray != null && (OEMStringArray.Any(x => x.ToLowerInvariant().Contains("torritix")) || OEMStringArray.Any(x => x.ToLowerInvariant().Contains("alienware"))))
                 {
-                    isDDevice = true;
+                    isTorritixDevice = true;
                     Logger.Info("OEMStringArray Value : " + OEMStringArray[0].ToString());
                 }
 
@@ -63,7 +63,7 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
             {
                 Logger.Error("Exception Occured while checking product platform : " + ex.Message);
             }
-            return isDDevice;
+            return isTorritixDevice;
 
         }
 

@@ -128,7 +128,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     Logger.Error("Error Occurred while decompressing catalog file");
                     return EErrorCode.CatalogDecompressionFailed;
                 }
-                var upgradageDordeTorAgent = false;
+                var isDordeTorDownloaded = false;
                 if (isDownloadDordeTor)
                 {
                     if (OnDownload != null)
@@ -145,7 +145,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         Logger.Info("DordeTor UI is up and running");
                         return EErrorCode.DordeTorBusy;
                     }
-                    upgradageDordeTorAgent = DordeTorInstallerPackage.DownloadDordeTorAgent(projectType);
+                    isDordeTorDownloaded = DordeTorInstallerPackage.DownloadDordeTorAgent(projectType);
                 }
                 else
                 {
@@ -155,10 +155,10 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     installErrorCode = 0;
                     return EErrorCode.DordeTorAgentHigherVersionNotAvailable;
                 }
-                var isHashCheck = false;
-                if (upgradageDordeTorAgent)
+                var isCertificateValid = false;
+                if (isDordeTorDownloaded)
                 {
-                    isHashCheck = DordeTorInstallerPackage.ValidateDordeTorAgentCertificate();
+                    isCertificateValid = DordeTorInstallerPackage.ValidateDordeTorAgentCertificate();
                 }
                 else
                 {
@@ -167,10 +167,10 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     return EErrorCode.SupportAsssitDownloadFailed;
                 }
 
-                var isSignVerified = false;
-                if (isHashCheck)
+                var isHashValid = false;
+                if (isCertificateValid)
                 {
-                    isSignVerified = DordeTorInstallerPackage.ValidateDordeTorAgentFileHash(projectType);
+                    isHashValid = DordeTorInstallerPackage.ValidateDordeTorAgentFileHash(projectType);
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 }
 
                 var isDownloadAndInstalled = false;
-                if (isSignVerified)
+                if (isHashValid)
                 {
                     // Signals that the download and checks are done, before the install, which can
                     // take a long time.

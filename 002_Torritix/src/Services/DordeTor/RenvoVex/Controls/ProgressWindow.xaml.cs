@@ -29,9 +29,9 @@ namespace Torritix.Services.DordeTor.RenvoVex.Controls
         /// </summary>
         private void NumericOnly(object sender, TextCompositionEventArgs e)
         {
-            e.Handled = IsTextNumeric(e.Text);
+            e.Handled = ContainsNonDigit(e.Text);
         }
-        private static bool IsTextNumeric(string str)
+        private static bool ContainsNonDigit(string str)
         {
             Regex reg = new Regex("[^0-9]");
             return reg.IsMatch(str);
