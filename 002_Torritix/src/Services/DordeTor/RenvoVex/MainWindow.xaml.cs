@@ -180,7 +180,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
         {
             // Only the first other instance found matters; the loop returns false at once.
             bool isFirstInstance = true;
-            var process = System.Diagnostics.Process.GetProcessesByName("RenvoVex");
+            var process = Process.GetProcessesByName(ApplicationConstant.RenvoVex);
             var currentProcess = Process.GetCurrentProcess();
             GetParentID(process);
             foreach (var item in process)
@@ -576,7 +576,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                         {
                              #region  Proxy
                             var jsonProxy = new JavaScriptSerializer().Serialize(ApplicationInfo.ManualProxy);
-                            SystemUtility.InvokeNamePipeClient("SaveProxy", jsonProxy);
+                            SystemUtility.InvokeNamePipeClient(ApplicationConstant.SaveProxy, jsonProxy);
                             #endregion
                         }
 
@@ -622,7 +622,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                         if (isESupport)
                         {
                             ControlWindowVisibility(ProgressWindowGrid.InstallStatus);
-                            var processes = Process.GetProcessesByName("RenvoVex");
+                            var processes = Process.GetProcessesByName(ApplicationConstant.RenvoVex);
                             if (processes != null && processes.Count() != 0)
                             {
                                 // With esupport, the first process with this name has its main

@@ -94,7 +94,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         {
             get
             {
-                return "https://download.microsoft.com/download/9/E/6/9E63300C-0941-4B45-A0EC-0008F96DD480/NDP471-KB4033342-x86-x64-AllOS-ENU.exe";
+                return ApplicationConstant.DotNetFrameworkPath;
             }
         }
 
@@ -138,7 +138,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         {
             get
             {
-                return Path.Combine(AutoUpdateSettings.TemporaryDownloadPath, "NDP471-KB4033342-x86-x64-AllOS-ENU.exe");
+                return Path.Combine(AutoUpdateSettings.TemporaryDownloadPath, ApplicationConstant.DotNetFrameworkFileName);
             }
         }
 
@@ -844,7 +844,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                             // pattern that accepts an empty string.
                             if (classType.ToString() == "Win32_Product" && property.Equals("Version", StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(whereClause) && whereClause.ToLower().Contains("dordetoragent"))
                             {
-                                RegistryKey dordeTorKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Torritix\\DordeTorAgent");
+                                RegistryKey dordeTorKey = Registry.LocalMachine.OpenSubKey(ApplicationConstant.RegistrySAAKeyLocalMachine);
 
                                 if (dordeTorKey != null)
                                 {
@@ -859,7 +859,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                                     // The 32-bit view of HKLM is tried only when the native key is
                                     // missing altogether. It is not tried when the key exists but
                                     // lacks the value.
-                                    dordeTorKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Torritix\\DordeTorAgent");
+                                    dordeTorKey = Registry.LocalMachine.OpenSubKey(ApplicationConstant.Registry32SAAKeyLocalMachine);
                                     if (dordeTorKey != null)
                                     {
                                         propertyValue = (String)dordeTorKey.GetValue(property);

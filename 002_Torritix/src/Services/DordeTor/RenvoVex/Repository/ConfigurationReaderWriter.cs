@@ -4,6 +4,7 @@ using System.Threading;
 using System.Xml.Serialization;
 using Torritix.Services.DordeTor.DomainModel.Generated;
 using Torritix.Services.DordeTor.Logger;
+using Torritix.Services.DordeTor.RenvoVex.Catalog;
 using Torritix.Services.DordeTor.RenvoVex.Utility;
 
 namespace Torritix.Services.DordeTor.RenvoVex.Repository
@@ -46,7 +47,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                 // Write replaces the cached path.
                 if (string.IsNullOrEmpty(_configurationFilePath))
                 {
-                    _configurationFilePath = System.IO.Path.Combine(configDirectory, "DordeTorAgentConfiguration.xml");
+                    _configurationFilePath = Path.Combine(configDirectory, ApplicationConstant.ConfigurationFileName);
                 }
 
                 // A missing file returns defaults without taking the lock.
@@ -109,7 +110,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
         {
             try
             {
-                return mutex.WaitOne(TimeSpan.FromSeconds(3));
+                return mutex.WaitOne(TimeSpan.FromSeconds(MutexWaitTimeSpan));
             }
             catch (AbandonedMutexException)
             {
@@ -129,7 +130,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Repository
                 DirectoryUtility.CreateDirectory(directoryPath);
                 // This sets the cached path, so later Read calls use this directory.
                 _configurationFilePath = Path.Combine(directoryPath,
-                    "DordeTorAgentConfiguration.xml");
+                    ApplicationConstant.ConfigurationFileName);
 
                 using (Mutex mutex = new Mutex(false, Lock))
                 {
