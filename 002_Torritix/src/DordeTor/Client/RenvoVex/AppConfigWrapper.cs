@@ -13,8 +13,7 @@ namespace Torritix.DordeTor.Client.RenvoVex
         /// <returns></returns>
         public string GetValue(string key)
         {
-            string settingValue = ConfigurationManager.AppSettings[key];
-            return settingValue;
+            return ConfigurationManager.AppSettings[key];
         }
 
        

@@ -54,12 +54,12 @@ namespace Torritix.Services.DordeTor.RenvoVex
 
         private List<uint> parentProcessid = new List<uint>();
 
-        private bool isSilent = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.silent.ToString();
-        private bool isSilentWithUI = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.silentwithui.ToString();
-        private bool isShowUI = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.showui.ToString();
-        private bool isNoArgument = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.noargument.ToString();
-        private bool isAutoUpdate = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString();
-        private bool isESupport = ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString();
+        private bool isSilent = ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.silent.ToString();
+        private bool isSilentWithUI = ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.silentwithui.ToString();
+        private bool isShowUI = ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.showui.ToString();
+        private bool isNoArgument = ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.noargument.ToString();
+        private bool isAutoUpdate = ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString();
+        private bool isESupport = ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString();
         #region "Enum"
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
             SystemUtility.GetExistingSettingsFromDB();
             // The auto-update argument gets an extra prerequisite check before the UI decision, so
             // that check runs even when the window stays hidden.
-            if(ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString())
+            if(ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.autoupdate.ToString())
             {
                 SystemUtility.CheckPreRequisiteAutoUpdate();
             }
@@ -299,7 +299,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                 int.TryParse(ProgressWindow.PrxyPortdefault.Text, out int proxyPort);
                 string proxyDomain = ExtensionUtility.GetProxyDomain(ProgressWindow.PrxyUserName.Text);
                 string proxyUsername = ExtensionUtility.GetProxyUserName(ProgressWindow.PrxyUserName.Text);
-                SecureString proxyPassword = !string.IsNullOrEmpty(ProgressWindow.PrxyPassword.Password.ToString()) ? ProgressWindow.PrxyPassword.Password.ToString().ToSecureString() : string.Empty.ToSecureString();
+                SecureString proxyPassword = !string.IsNullOrEmpty(ProgressWindow.PrxyPassword.Password) ? ProgressWindow.PrxyPassword.Password.ToSecureString() : string.Empty.ToSecureString();
                 ApplicationInfo.ProxyType = Catalog.EProxyType.manual;
                 NetworkCredential networkCred = null;
                 // pass proxy authentication values while username and password is not empty
@@ -535,7 +535,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
         /// <param name="message"></param>
         private void InstallDordeTor_OnDownload(Catalog.EErrorCode message)
         {
-            Process process = System.Diagnostics.Process.GetCurrentProcess();
+            Process process = Process.GetCurrentProcess();
             IntPtr handle = process.MainWindowHandle;
             Dispatcher.Invoke(new MethodInvoker(() =>
             {
@@ -596,7 +596,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                         _progressViewModel.ErrorMessage = SAInstaller.InstallerCompleteMessage;
                         // With silentwithui or showui the installed application is launched, and
                         // the installer exits at once if its own window is showing.
-                        if ((isSilentWithUI || isShowUI))
+                        if (isSilentWithUI || isShowUI)
                         {
                             #region launch ui when app install service process added with param silentwithUI or ShowUI
                             SystemUtility.LaunchDordeTorUI();
@@ -703,8 +703,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
                             break;
                         case "space":
                             ApplicationInfo.ExitCode = (int)ApplicationConstant.ExitCode.space;
-                            string spaceMessage = SAInstaller.InstallerSpaceMessage;
-                            _progressViewModel.ErrorMessage = spaceMessage;
+                            _progressViewModel.ErrorMessage = SAInstaller.InstallerSpaceMessage;
                             break;
                         case "platform":
                             ApplicationInfo.ExitCode = (int)ApplicationConstant.ExitCode.platform;

@@ -55,7 +55,7 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
                 if (OEMStringArray != null && (OEMStringArray.Any(x => x.ToLowerInvariant().Contains("torritix")) || OEMStringArray.Any(x => x.ToLowerInvariant().Contains("alienware"))))
                 {
                     isTorritixDevice = true;
-                    Logger.Info("OEMStringArray Value : " + OEMStringArray[0].ToString());
+                    Logger.Info("OEMStringArray Value : " + OEMStringArray[0]);
                 }
 
             }

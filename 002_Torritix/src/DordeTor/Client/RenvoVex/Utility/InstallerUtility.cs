@@ -158,7 +158,7 @@ namespace Torritix.DordeTor.Client.RenvoVex.Utility
             CertificateUtility.CanSkipRevocationCheck = false;
             // Commercial projects default privacy to off. All other project types default it to
             // on.
-            InstallerConstants.PrivacySettings = ApplicationProperties.ProjectType.Equals(EProjectType.Commercial) ? false : true;
+            InstallerConstants.PrivacySettings = !ApplicationProperties.ProjectType.Equals(EProjectType.Commercial);
         }
         public bool CheckIfSAUIIsVisible()
         {

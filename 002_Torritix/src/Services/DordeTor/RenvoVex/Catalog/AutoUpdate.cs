@@ -240,7 +240,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 {
                     // The esupport run writes the EULA key and restarts the service, unless the UI
                     // is visible. In that case it reports the agent as busy.
-                    if (ApplicationInfo.ProcessArgument.ToString().ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString())
+                    if (ApplicationInfo.ProcessArgument.ToLowerInvariant() == ApplicationConstant.ProcessArgument.esupport.ToString())
                     {
                         SystemUtility.GenerateEulaKeyForESupport();
                         if (SystemUtility.CheckIfSAUIIsVisible())

@@ -747,7 +747,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                     }
                    // This holds the result of the last category tried. Because of the break above,
                    // it is true exactly when some category passed.
-                   returnValue = (isExcludeFilterMatch == false && isIncludeFilterMatch == true) ? true : false;
+                   returnValue = isExcludeFilterMatch == false && isIncludeFilterMatch == true;
                 }
                 else
                 {
@@ -842,7 +842,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                             // from WMI Win32_Product. Other values, and this one when the key is
                             // missing, are left empty, so the include test can then only match a
                             // pattern that accepts an empty string.
-                            if (classType.ToString() == "Win32_Product" && property.Equals("Version", StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(whereClause) && whereClause.ToLower().Contains("dordetoragent"))
+                            if (classType == "Win32_Product" && property.Equals("Version", StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(whereClause) && whereClause.ToLower().Contains("dordetoragent"))
                             {
                                 RegistryKey dordeTorKey = Registry.LocalMachine.OpenSubKey(ApplicationConstant.RegistrySAAKeyLocalMachine);
 
@@ -922,7 +922,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                             break;
                         }
                     }
-                    returnValue = (isExcludeFilterMatch == false && isIncludeFilterMatch == true) ? true : false;
+                    returnValue = isExcludeFilterMatch == false && isIncludeFilterMatch == true;
                 }
                 else
                 {
@@ -1119,8 +1119,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                         {
                             installParam2 = " " + commercialProduct.InstallParams2;
                         }
-                        String installationArguments = installParam1 + " " + DownloadApplicationPath + " " + installParam2;
-                        p.StartInfo.Arguments = installationArguments;
+                        p.StartInfo.Arguments = installParam1 + " " + DownloadApplicationPath + " " + installParam2;
                     }
                 }
 
@@ -1157,14 +1156,10 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
         {
             try
             {
-                var loadLocation = DotNetFrameworkDownloadPath;
-                var fileName = DotNetFrameworkFileName;
-
                 DownloadManager.DownloadManager.OnProgress += new DownloadManager.DownloadManager.Notify(DownloadManager_OnProgress);
                 // These switches install the framework quietly and stop it from restarting the
                 // machine. A needed restart comes back through the exit code instead.
-                var errorCode = DownloadAndInstall(loadLocation, fileName, "/q /norestart");
-                return errorCode;
+                return DownloadAndInstall(DotNetFrameworkDownloadPath, DotNetFrameworkFileName, "/q /norestart");
             }
             catch (Exception ex)
             {
@@ -1290,7 +1285,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.Catalog
                 // name "Success" counts as downloaded. Example: "Success,False" gives true and
                 // clears IsNoNetworkAvailable. A second field that is not a bool makes
                 // Convert.ToBoolean throw to the caller.
-                returnValue = downloadStatus.Split(',')[0] == System.Net.WebExceptionStatus.Success.ToString() ? true : false;
+                returnValue = downloadStatus.Split(',')[0] == System.Net.WebExceptionStatus.Success.ToString();
                 if (downloadStatus.Split(',').Count() > 1)
                     ApplicationInfo.IsNoNetworkAvailable = Convert.ToBoolean(downloadStatus.Split(',')[1]);
                 else

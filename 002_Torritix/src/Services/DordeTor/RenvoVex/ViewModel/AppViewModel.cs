@@ -154,7 +154,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.ViewModel
             // Both WMI-style properties are fetched in one call; the manufacturer is tried first
             // and the OEM strings only when it does not match.
             List<string> systemProperty = new List<string>() { "OEMStringArray", "Manufacturer" };
-            Dictionary<string, object> systemDetails = UnityContainerExtensions.Resolve<IInstallationWrapper>(DependencyConfig.UnityContainer).GetSystemComponents(systemProperty);
+            Dictionary<string, object> systemDetails = DependencyConfig.UnityContainer.Resolve<IInstallationWrapper>().GetSystemComponents(systemProperty);
             // The cast throws if the provider returns a non-array value; null passes through and
             // skips the OEM check.
             string[] platformArray = (string[])systemDetails["OEMStringArray"];
@@ -177,7 +177,7 @@ namespace Torritix.Services.DordeTor.RenvoVex.ViewModel
                 }
 
                 // Logs only the first OEM string whether or not any string matched.
-                Logger.Info("OEMStringArray Value : " + platformArray[0].ToString());
+                Logger.Info("OEMStringArray Value : " + platformArray[0]);
             }
 
             return this.Platform;
