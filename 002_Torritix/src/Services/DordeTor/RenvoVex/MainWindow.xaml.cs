@@ -173,7 +173,7 @@ namespace Torritix.Services.DordeTor.RenvoVex
         }
 
         /// <summary>
-        /// Check for instance of the installer is already running in system
+        /// Check whether another instance of the installer is already running
         /// </summary>
         /// <returns></returns>
         private bool IsFirstInstance()
